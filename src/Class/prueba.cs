@@ -1,0 +1,9 @@
+namespace ZensaNex.CydeLio.App.Class
+{
+    /// <summary>
+    /// Declares no members.
+    /// </summary>
+    class prueba
+    {
+    }
+}

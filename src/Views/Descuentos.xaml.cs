@@ -1,0 +1,24 @@
+using System;
+
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace ZensaNex.CydeLio.App.Views
+{
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class Descuentos : ContentPage
+	{
+		public Descuentos ()
+		{
+			InitializeComponent ();
+		}
+        
+        /// <summary>
+        /// Handles the back-arrow tap from the XAML by pushing a new menu modally.
+        /// </summary>
+        void TapGestureRecognizer_Tapped(object sender, EventArgs e)
+        {
+            Navigation.PushModalAsync(new AppMenu());
+        }
+    }
+}

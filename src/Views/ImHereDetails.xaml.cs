@@ -1,0 +1,202 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ZensaNex.CydeLio.App.Class;
+using ZensaNex.CydeLio.App.Services;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Maps;
+using Xamarin.Forms.Xaml;
+
+namespace ZensaNex.CydeLio.App.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ImHereDetails : ContentPage
+    {
+        public List<Pin> Pins { get; set; }
+        public Pin Details { get; set; }
+        public ImHereDetails(Pin pin)
+        {
+            InitializeComponent();
+
+            // The notice is built in code with a fixed 600 height, because a WebView inside a
+            // StackLayout needs an explicit height to show.
+            WebView wvh = new WebView()
+            {
+                HorizontalOptions = LayoutOptions.FillAndExpand,
+                HeightRequest = 600,
+                BackgroundColor = Color.Transparent
+            };
+
+            var html = new HtmlWebViewSource(); string strx = "";
+
+            if (Device.RuntimePlatform == Device.iOS)
+            {
+                strx = "<!DOCTYPE html><html> <head>" +
+               "<style type = 'text/css'> @font-face{font-family: NexaRegular;" +
+               "src: url('file:///fonts/NexaRegular.ttf')}</style></head>" +
+               "<body  style=\"text-align: justify; " +
+               "background-color: #FFFFFF;\" > " +
+               "<p style=\"font-family:Nexa-Bold-Italic; font-size: 16;\">" +
+               " SATISFACCIÓN GARANTIZADA</p>" +
+               "<p style=\"font-family:NexaRegular; font-size: 14;\">" +
+               "En caso de que nuestros Socios Comerciales o Prestadores de Salud" +
+               " no te respeten los beneficios estipulados en esta página:</p>" +
+               "<p style=\"font-family:NexaRegular; font-size: 14;\">" +
+               "1.Regálanos una llamada a nuestro Centro de " +
+               "Atención Telefónica con número (55) 5555-0100 dentro de los" +
+               " tres días hábiles posteriores al evento.</p>" +
+               "<p style=\"font-family:NexaRegular; font-size: 14;\">" +
+               "2.Envía escaneado tu ticket de consumo al correo: quejas@beneficios.example.</p>" +
+               "<p style=\"font-family:NexaRegular; font-size: 14;\">" +
+               "Te daremos respuesta dentro de los tres días hábiles posteriores a" +
+               " la fecha de tu reclamo. Si llega a ser procedente tu queja, ten la" +
+               " seguridad de que buscaremos la forma de compensarte.</p>" +
+               "<p style=\"font-family:NexaRegular; font-size: 14;\">" +
+               "¡No olvides mencionar antes de que te cobren, que cuentas con tu CydeLio!</p></body></html>";
+            }
+            else
+            {
+                strx = "<!DOCTYPE html><html> <head>" +
+                "<style type = 'text/css'>" +
+                " @font-face{font-family: NexaRegular;" +
+                "src: url('file:///android_asset/fonts/NexaRegular.ttf')}</style></head>" +
+                "<body  style=\"text-align: justify; background-color: #FFFFFF;\" > " +
+                "<p style=\"font-family:Nexa-Bold-Italic; font-size: 16;\">" +
+                " SATISFACCIÓN GARANTIZADA</p>" +
+                "<p style=\"font-family:NexaRegular; font-size: 14;\">" +
+                "En caso de que nuestros Socios Comerciales o Prestadores de Salud" +
+                " no te respeten los beneficios estipulados en esta página:</p>" +
+                "<p style=\"font-family:NexaRegular; font-size: 14;\">" +
+                "1.Regálanos una llamada a nuestro Centro de Atención Telefónica" +
+                " con número (55) 5555-0100 dentro de los tres días hábiles posteriores al evento.</p>" +
+                "<p style=\"font-family:NexaRegular; font-size: 14;\">" +
+                "2.Envía escaneado tu ticket de consumo al correo: quejas@beneficios.example.</p>" +
+                "<p style=\"font-family:NexaRegular; font-size: 14;\">" +
+                "Te daremos respuesta dentro de los tres días hábiles posteriores " +
+                "a la fecha de tu reclamo. Si llega a ser procedente tu queja, ten la" +
+                " seguridad de que buscaremos la forma de compensarte.</p>" +
+                "<p style=\"font-family:NexaRegular; font-size: 14;\">" +
+                "¡No olvides mencionar antes de que te cobren, que cuentas con tu CydeLio!</p></body></html>";
+            }
+
+            html.Html = strx;
+                
+            wvh.Source = html;
+            webViewLayout.Children.Add(wvh);
+
+            Details = new Pin();
+            // The pin passed in replaces the new Pin; LoadDetailUbicatios reads its Position, so
+            // this must be set before that call.
+            Details = pin;
+
+            // Started without await, so the fetch runs while the constructor finishes; the
+            // indicator bindings below are set before the first await resumes, and IsBusy is
+            // already true by then.
+            LoadDetailUbicatios();
+
+            activityIndicator.IsRunning = true;
+            activityIndicator.IsEnabled = true;
+            // Binding to the page itself lets the indicator follow the page's IsBusy, which
+            // LoadDetailUbicatios toggles.
+            activityIndicator.BindingContext = this;
+            activityIndicator.SetBinding(ActivityIndicator.IsVisibleProperty, new Binding("IsBusy"));
+        }
+
+        /// <summary>
+        /// Fetches every location and filters by the pin, but the result is never used and nothing
+        /// on this page calls it.
+        /// </summary>
+        public async void LoadUbicationsPin(Pin pin)
+        {
+            MedicalServicesApiDiscountUbications MedicalServicesApi = new MedicalServicesApiDiscountUbications();
+            var UserProfileInfo = await MedicalServicesApi.getAccountUbication();
+
+            if (UserProfileInfo != null)
+            {
+                IEnumerable<Customer> domainObjectsEnumerable = UserProfileInfo;
+
+                // Both comparisons use Latitude, so longitud is matched against the latitude
+                // value.
+                var CompanyValues = domainObjectsEnumerable.Where(x => x.latitud.Equals(pin.Position.Latitude) && x.longitud.Equals( pin.Position.Latitude));
+            }
+        }
+
+        /// <summary>
+        /// async void: exceptions from the service call or a null result cannot be caught by the
+        /// caller and surface on the UI thread.
+        /// </summary>
+        public async void LoadDetailUbicatios()
+        {
+            IsBusy = true;
+            MedicalServicesApiDiscountUbications MedicalServicesApi = new MedicalServicesApiDiscountUbications();
+            // The service is queried by the pin's coordinates, but the loop below still filters by
+            // exact string match of latitude and longitude; a record whose stored text differs in
+            // format from double.ToString() (digits, decimal separator of the current culture)
+            // fills nothing and leaves IsBusy true.
+            var UserProfileInfo = await MedicalServicesApi.getAccountUbicationByCurrentPin(this.Details.Position.Latitude, Details.Position.Longitude);
+
+           // Every matching record overwrites the labels, so with duplicates the last match wins.
+           foreach(Customer cp in UserProfileInfo)
+            {
+                if (cp.latitud == Details.Position.Latitude.ToString())
+                {
+                    if (cp.longitud == Details.Position.Longitude.ToString())
+                    {
+                        cp.ImageRoute = $"https://beneficios.example/data/tmpuploads/logo_{cp.idEmpresa}.jpg";
+                        labelNombreComercial.Text = cp.nombreComercial;
+                        ImageCompany.Source = cp.ImageRoute;
+                        labelDescuentos.Text = cp.descuento;
+                        btnTipoDescuento.Text = cp.tipoDescuento;
+                        // Only "Salud y Belleza" partners show the review text, benefits and web
+                        // page; other categories reuse labelResena for "categoria-subCategoria"
+                        // and hide the benefit and web labels.
+                        if ((cp.categoria == "Salud y Belleza"))
+                        {
+                            labelResena.Text = cp.resena;
+
+                            // SE OCULTA EL LABEL CUANDO ESTE VACIO.
+
+                            if (labelResena.Text == "")
+                            {
+                                ResenaText.IsVisible = false; labelResena.IsVisible = false;
+                            }
+
+                            labelWebPage.Text = cp.webPage;
+                            if(labelWebPage.Text == "")
+                            {
+                                labelWebPage.IsVisible = false;
+                            }
+                        }
+                        else
+                        {
+                            labelResena.Text = cp.categoria + "-" + cp.subCategoria;
+                            labelResena.IsVisible = true;
+                            labelBeneficios.IsVisible = false;
+                            labelDescuentos.IsVisible = false;
+                            labelWebPage.IsVisible = false;
+                        }
+
+                        labelRestricciones.Text = cp.restriccion;
+                        labelInicio.Text = cp.fechaInicioPromocion;
+                        labelFin.Text = cp.fechaFinPromocion;
+                        // StateLabel is hidden in the XAML, so the state is stored but not shown.
+                        StateLabel.Text = cp.estado;
+                        labelAddres.Text = cp.calle;
+                        // IsBusy drops only after a matching record is applied, which hides the
+                        // activity indicator through the IsVisible binding set in the constructor.
+                        IsBusy = false;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Closes the page with PopModalAsync, so it must have been pushed modally.
+        /// </summary>
+        async void TapGestureRecognizer_Tapped_2(System.Object sender, System.EventArgs e)
+        {
+            await Navigation.PopModalAsync();
+        }
+    }
+}

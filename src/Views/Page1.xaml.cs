@@ -1,0 +1,23 @@
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using Android.Widget;
+
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using Xamarin.Forms.Xaml.Internals;
+
+namespace ZensaNex.CydeLio.App.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class Page1 : ContentPage
+	{
+		public Page1 ()
+		{
+			// Builds the map from XAML; MyMap stays null until this runs.
+			InitializeComponent ();
+		}
+	}
+}

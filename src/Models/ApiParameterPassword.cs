@@ -2,7 +2,7 @@ namespace ZensaNex.CydeLio.App.Models
 {
     /// <summary>
     /// Each instance becomes one Email=CardNumber&amp;BirthDate&amp; segment in
-    /// ApiServicePassword's query string.
+    /// ApiService's query string.
     /// </summary>
     class ApiParameterPassword
     {

@@ -125,7 +125,7 @@ namespace ZensaNex.CydeLio.App.Views
             String server = "https://members.example/empresa/";
             try
             {
-                var request = (HttpWebRequest)WebRequest.Create(server);
+                var request = (HttpWebRequest)System.Net.WebRequest.Create(server);
                 request.Timeout = 10000;
                 var response = request.GetResponse();
                 response.Close();

@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ZensaNex.CydeLio.App.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     [DesignTimeVisible(false)]
     public partial class PomotionDetailServices : ContentPage
     {
@@ -29,80 +28,6 @@ namespace ZensaNex.CydeLio.App.Views
         Label StateLabel;
         ActivityIndicator activityIndicator;
         ListView listC;
-
-        public bool IsBusy { get; set; }
-
-        public PomotionDetailServices(PromotionServiceItemViewModel pomotion)
-        {
-            InitializeComponent();
-
-            // The controls already exist at this point, so a null item leaves the page with every
-            // label empty and no binding context; the spinner then has no IsBusy to bind to.
-            if (pomotion == null)
-                return;
-
-            labelInicio.IsVisible = false;
-            labelFin.IsVisible = false;
-
-            // double.Parse uses the current culture and throws on null or non-numeric coordinates,
-            // so a bad Latitude or Longitude stops the page from opening.
-            BindingContext = new PomotionServicesViewModel(Navigation,
-                stackInformation,
-                null,
-                listC,
-                double.Parse(pomotion.Latitude),
-                double.Parse(pomotion.Longitude),
-                pomotion.Accounts,
-                pomotion.AccountSelection,
-                pomotion.BranchOfficeId);
-
-            labelId.Text = pomotion.Id.ToString();
-            labelNombreComercial.Text = pomotion.Name;
-            ImageCompany.Source = pomotion.ImageUrl;
-            // Falls back to the short text only when the full description is null or empty;
-            // whitespace still counts as present.
-            labelResena.Text = string.IsNullOrEmpty(pomotion.Description) ? pomotion.ShortDescription : pomotion.Description;
-            labelResena.IsVisible = true;
-
-            if (!string.IsNullOrEmpty(pomotion.DiscountDescription))
-            {
-                labelDescuentos.Text = pomotion.DiscountDescription.FormatForTextContent();
-
-                // Removes every backslash left in the formatted text, including any that were
-                // meant to be shown.
-                labelDescuentos.Text = labelDescuentos.Text.Replace(@"\", "");
-
-                btnTipoDescuento.IsVisible = pomotion.Discount;
-                btnTipoDescuento.Text = $"{pomotion.DiscountAmount}% de descuento";
-
-                labelDescuentos.IsVisible = true;
-                // The "Beneficios:" heading is shown whenever discounts are shown, even if
-                // BenefitDescription is empty.
-                labelBeneficios.IsVisible = labelDescuentos.IsVisible;
-            }
-
-            if (!string.IsNullOrEmpty(pomotion.BenefitDescription))
-            {
-                labelBeneficios.Text = pomotion.BenefitDescription.FormatForTextContent();
-
-                labelBeneficios.IsVisible = true;
-            }
-
-            if (!string.IsNullOrEmpty(pomotion.Restrictions))
-            {
-
-                labelRestricciones.Text = pomotion.Restrictions.FormatForTextContent();
-                labelRestricciones.IsVisible = true;
-            }
-
-            // A null BookOnline counts as false, so the website shows only when it is explicitly
-            // true and a URL is present.
-            if (pomotion.BookOnline.HasValue && (bool)pomotion.BookOnline == true && !string.IsNullOrEmpty(pomotion.WebsiteUrl))
-            {
-                labelWebPage.IsVisible = true;
-                labelWebPage.Text = pomotion.WebsiteUrl;
-            }
-        }
 
         static string NexaBold
         {
@@ -389,7 +314,7 @@ namespace ZensaNex.CydeLio.App.Views
                 HasUnevenRows = true,
                 IsVisible = true,
                 VerticalOptions = LayoutOptions.FillAndExpand,
-                ItemTemplate = new DataTemplate(LoadBranchItemTemplate)
+                ItemTemplate = new DataTemplate(CreateDetailCell)
             };
 
             var main = new StackLayout
@@ -404,14 +329,6 @@ namespace ZensaNex.CydeLio.App.Views
             {
                 Content = new StackLayout { Children = { main } }
             };
-        }
-
-        void TapGestureRecognizer_Tapped_2(System.Object sender, System.EventArgs e)
-        {
-            // Hidden first so a second tap while the pop is pending cannot start another PopAsync,
-            // which is not awaited.
-            arrow2.IsVisible = false;
-            Navigation.PopAsync();
         }
     }
 }

@@ -1,63 +1,16 @@
 using System;
 using ZensaNex.CydeLio.App;
-using ZensaNex.CydeLio.App.Clases;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace ZensaNex.CydeLio.App.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PomotionDetailServices : ContentPage
     {
-        Detail otherDO;
-
         string UrlFacebook;
         string UrlYoutube;
         string UrlTwitter;
         string UrlInstagram;
-        public PomotionDetailServices(Detail detailDO)
-        {
-            try
-            {
-                InitializeComponent();
-
-                // Kept so the page can still reach the passed detail after construction.
-                otherDO = detailDO;
-
-				// Theme colors come from the current site's configuration. When nothing is
-				// returned, every control keeps the colors given in the XAML.
-				var adminImages = Functions.RetrieveImagesWithSite(ComboBoxSiteInstallationDO.GetPath());
-
-				if (adminImages != null)
-				{   
-					// The theme's BackgroundColor goes to arrow3 and ScheduleFriday, while every
-					// other control below gets the FontColor.
-					arrow3.BackgroundColor = Color.FromHex(adminImages.BackgroundColor);
-					labelUbication.TextColor = Color.FromHex(adminImages.FontColor);
-					ScheduleFriday.BackgroundColor = Color.FromHex(adminImages.BackgroundColor);
-					labelCalle.TextColor = Color.FromHex(adminImages.FontColor);
-					TelLabel.TextColor = Color.FromHex(adminImages.FontColor);
-					HrsLabel.TextColor = Color.FromHex(adminImages.FontColor);
-					Tel1Label.TextColor = Color.FromHex(adminImages.FontColor);
-					Tel2Label.TextColor = Color.FromHex(adminImages.FontColor);
-					ScheduleMonday.TextColor = Color.FromHex(adminImages.FontColor);
-					ScheduleTuesday.TextColor = Color.FromHex(adminImages.FontColor);
-					ScheduleWednesday.TextColor = Color.FromHex(adminImages.FontColor);
-					ScheduleThursday.TextColor = Color.FromHex(adminImages.FontColor);
-					ScheduleSaturday.TextColor = Color.FromHex(adminImages.FontColor);
-					ScheduleSunday.TextColor = Color.FromHex(adminImages.FontColor);
-				}
-
-            }
-            catch (Exception ex)
-            {
-                // The alert call is not awaited, so the constructor finishes and the page is still
-                // created with whatever InitializeComponent and theming managed to set before the
-                // exception.
-                DisplayAlert("Alerta!!", $"Excepción en la ejecución:\nError: {ex.Message}", "Aceptar");
-            }
-        }
-
         /// <summary>
         /// Builds one list cell in code. Its bindings resolve against the cell's BindingContext,
         /// and the path strings must match the item's property names exactly. A wrong name does not

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Net.Http;
 using ZensaNex.CydeLio.App.Models;
-using ZensaNex.CydeLio.App.Utils;
 using ZensaNex.CydeLio.App.ViewModels;
 using Newtonsoft.Json;
 using Xamarin.Forms;

@@ -1,12 +1,31 @@
 namespace ZensaNex.CydeLio.App.Views
 {
     using Models;
-    using MyTown.Mobile.Sample.Business;
     using Xamarin.Essentials;
     using Xamarin.Forms;
 
     public partial class PromotionsDetails : ContentPage
     {
+        ScrollView scroll;
+        Image arrow2;
+        StackLayout DetailsStackLayout;
+        Image ImageCompany;
+        Label labelNombreComercial;
+        Label labelId;
+        Label labelMunicipality;
+        Button btnTipoDescuento;
+        Label labelResena;
+        Label labelDescuentos;
+        Label labelRestricciones;
+        Label labelInicio;
+        Label labelFin;
+        StackLayout stackInformation;
+        Label labelWebPage;
+        StackLayout webViewLayout;
+        Label StateLabel;
+        ActivityIndicator activityIndicator;
+        ListView listC;
+
         private static readonly Color HeaderColor = Color.FromRgb(209, 28, 96);
         private static readonly Color TextPurple = Color.FromRgb(104, 82, 150);
         private static readonly Color DiscountRed = Color.FromRgb(255, 0, 51);
@@ -336,10 +355,7 @@ namespace ZensaNex.CydeLio.App.Views
                 VerticalOptions = LayoutOptions.FillAndExpand
             };
 
-            var templateLoader = new ListItemTemplate { root = this };
-            var itemTemplate = new DataTemplate(templateLoader.LoadDataTemplate);
-            templateLoader.parentValues = new object[] { itemTemplate, listC, branchesLayout, grid, scroll, this };
-            listC.ItemTemplate = itemTemplate;
+            listC.ItemTemplate = new DataTemplate(CreateBranchCell);
 
             branchesLayout.Children.Add(listC);
             grid.Children.Add(branchesLayout);

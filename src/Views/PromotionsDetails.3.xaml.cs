@@ -1,17 +1,11 @@
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using ZensaNex.CydeLio.App.Renderers;
 using ZensaNex.CydeLio.App.Models;
-using ZensaNex.CydeLio.App.Droid.Renderers;
-using ZensaNex.CydeLio.App.Helpers;
-using PelmetiaApp.Views;
 using Plugin.Messaging;
 using ZXing;
 using ZensaNex.CydeLio.App.Services;
 using ZXing.QrCode;
-using static ZensaNex.CydeLio.App.Models.Enums;
-using ZensaNex.CydeLio.App.ServicesModels;
 using Plugin.Share;
 
 namespace ZensaNex.CydeLio.App.Views

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using ZensaNex.CydeLio.App.Models;
@@ -11,7 +12,7 @@ namespace ZensaNex.CydeLio.App.Services
     /// Wraps one HttpClient rooted at the club's web service; each call records its outcome in
     /// Status, Result and ContentResult rather than throwing.
     /// </summary>
-    class ApiServicePassword
+    class ApiService
     {
         public HttpClient client { get; }
 
@@ -29,7 +30,7 @@ namespace ZensaNex.CydeLio.App.Services
         public List<ApiParameterPassword> Parameters { get; set; }
 
         public UserToken Token { get; set;}
-        public ApiServicePassword()
+        public ApiService()
         {
             Errors = new List<ErrorLog>();
             client = new HttpClient();
@@ -75,7 +76,8 @@ namespace ZensaNex.CydeLio.App.Services
         }
 
         /// <summary>
-        /// Sends json as UTF-8 application/json; unlike Get, the body is kept only on success.
+        /// Sends json as UTF-8 application/json; on a failing status the body's messages go to
+        /// Errors.
         /// </summary>
         public async Task<bool> Post(string json, string url)
         {
@@ -88,6 +90,9 @@ namespace ZensaNex.CydeLio.App.Services
                 if (!Result.IsSuccessStatusCode)
                 {
                     Status = false;
+                    // A refusal carries its messages as an ErrorLogCollection.
+                    this.ContentResult = await Result.Content.ReadAsStringAsync();
+                    Errors = JsonConvert.DeserializeObject<ErrorLogCollection>((string)ContentResult)?.Message?.ToList() ?? Errors;
                 }
                 else
                 {

@@ -1,0 +1,89 @@
+// Part of the phone stand-in: the host's side of Xamarin.Forms with no renderer. It says the app
+// runs on Android, sends main-thread work to the phone's loop and answers the few questions Forms
+// asks of a platform; nothing is drawn.
+using System;
+using System.IO;
+using System.Net.Http;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+
+namespace Phone
+{
+    sealed class HeadlessPlatform : IPlatformServices
+    {
+        static readonly HttpClient http = new();
+
+        public HeadlessPlatform(Loop loop) => Loop = loop;
+
+        public Loop Loop { get; set; }
+
+        public bool IsInvokeRequired => Thread.CurrentThread != Loop.Thread;
+
+        public string RuntimePlatform => Device.Android;
+
+        public OSAppTheme RequestedTheme => OSAppTheme.Light;
+
+        public void BeginInvokeOnMainThread(Action action) => Loop.Post(_ => action(), null);
+
+        public Ticker CreateTicker() => new StillTicker();
+
+        public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
+
+        public string GetHash(string input) => GetMD5Hash(input);
+
+        public string GetMD5Hash(string input) => Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(input))).ToLowerInvariant();
+
+        public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes) => size switch
+        {
+            NamedSize.Micro => 10,
+            NamedSize.Small or NamedSize.Caption => 12,
+            NamedSize.Medium => 16,
+            NamedSize.Large => 20,
+            NamedSize.Subtitle => 18,
+            NamedSize.Title => 24,
+            _ => 14
+        };
+
+        public Color GetNamedColor(string name) => Color.Default;
+
+        public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => http.GetStreamAsync(uri, cancellationToken);
+
+        public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException("The phone keeps no image cache.");
+
+        public void OpenUriAction(Uri uri) => Console.WriteLine("browser: " + uri);
+
+        public void StartTimer(TimeSpan interval, Func<bool> callback)
+        {
+            Timer timer = null;
+            timer = new Timer(_ => Loop.Post(__ =>
+            {
+                if (!callback())
+                    timer.Dispose();
+            }, null), null, interval, interval);
+        }
+
+        public void QuitApplication() => Environment.Exit(0);
+
+        public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) =>
+            new SizeRequest(new Size(double.IsInfinity(widthConstraint) ? 100 : widthConstraint, 40));
+
+        /// <summary>No screen refresh, so animations never tick.</summary>
+        sealed class StillTicker : Ticker
+        {
+            protected override void EnableTimer() { }
+
+            protected override void DisableTimer() { }
+        }
+    }
+
+    /// <summary>The platform's own styles: none.</summary>
+    sealed class SystemResources : ISystemResourcesProvider
+    {
+        public IResourceDictionary GetSystemResources() => new ResourceDictionary();
+    }
+}

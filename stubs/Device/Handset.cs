@@ -190,7 +190,11 @@ namespace Phone
             openAlert = alert;
         }
 
-        void Run(Action action)
+        /// <summary>
+        /// Runs action on the phone's main thread, as the app's own code runs, and waits until the
+        /// app has settled or waits for the user.
+        /// </summary>
+        public void Run(Action action)
         {
             Settled = loop.Run(action, () => openAlert != null, SettleTimeout);
             if (!Settled)

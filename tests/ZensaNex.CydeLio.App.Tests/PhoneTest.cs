@@ -27,10 +27,10 @@ namespace ZensaNex.CydeLio.App.Tests
 
         protected string Screen => Phone.Screen();
 
-        /// <summary>Acts on the first element whose screen line holds label; text types or picks.</summary>
-        protected void Press(string label, string text = null)
+        /// <summary>Acts on the nth element (from 0) whose screen line holds label; text types or picks.</summary>
+        protected void Press(string label, string text = null, int nth = 0)
         {
-            var line = Screen.Split('\n').FirstOrDefault(l => Regex.IsMatch(l, @"^\s*\[\d+\]") && l.Contains(label));
+            var line = Screen.Split('\n').Where(l => Regex.IsMatch(l, @"^\s*\[\d+\]") && l.Contains(label)).ElementAtOrDefault(nth);
             Assert.True(line != null, $"no '{label}' on the screen:\n{Screen}");
             var number = Regex.Match(line, @"\[(\d+)\]").Groups[1].Value;
             var error = Phone.Do(text == null ? number : number + " " + text);
@@ -40,8 +40,8 @@ namespace ZensaNex.CydeLio.App.Tests
         /// <summary>Logs in on the log-in page; the member's data are in stubs/Server/data.json.</summary>
         protected void LogIn(string email, string password)
         {
-            Press("entry: (Correo", email);
-            Press("entry: (Contraseña)", password);
+            Press("entry:", email);
+            Press("entry:", password, 1);
             Press("button: Entrar");
         }
 

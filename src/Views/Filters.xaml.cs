@@ -48,6 +48,7 @@ namespace ZensaNex.CydeLio.App.Views
                 var item = (Customer)listC.SelectedItem;
                 // IsBusy is cleared only once the modal page has been pushed.
                 await Navigation.PushModalAsync(new PromotionsDetails(item));
+                listC.SelectedItem = null;
                 IsBusy = false;
             }
         }

@@ -162,6 +162,7 @@ namespace ZensaNex.CydeLio.App.Views
                 var selectedUbication = (DiscountUbicationModel)((ListView)sender).SelectedItem;
 
                 await Navigation.PushModalAsync(new MapsPromotionDetails(selectedUbication));
+                ((ListView)sender).SelectedItem = null;
                 IsBusy = false;
             }
         }

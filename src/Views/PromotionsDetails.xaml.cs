@@ -142,6 +142,7 @@ namespace ZensaNex.CydeLio.App.Views
                 DiscountUbicationModel modelItem = (DiscountUbicationModel)((ListView)sender).SelectedItem;
                 
                 await Navigation.PushModalAsync(new MapsPromotionDetails(modelItem));
+                ((ListView)sender).SelectedItem = null;
                 IsBusy = false;
             }
         }

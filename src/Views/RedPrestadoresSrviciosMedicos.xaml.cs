@@ -42,6 +42,7 @@ namespace ZensaNex.CydeLio.App.Views
 				IsBusy = true;
 				Customer mapeo = (Customer)((ListView)sender).SelectedItem;
 				await Navigation.PushModalAsync (new PomotionDetailServices (mapeo));
+				((ListView)sender).SelectedItem = null;
 				IsBusy = false;
 
 			}

@@ -53,7 +53,7 @@ namespace Phone
 
         public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => http.GetStreamAsync(uri, cancellationToken);
 
-        public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException("The phone keeps no image cache.");
+        public IIsolatedStorageFile GetUserStoreForApplication() => new AppStore(Path.Combine(Environment.GetEnvironmentVariable("HOME") ?? ".", "cache"));
 
         public void OpenUriAction(Uri uri) => Console.WriteLine("browser: " + uri);
 
@@ -79,6 +79,29 @@ namespace Phone
 
             protected override void DisableTimer() { }
         }
+    }
+
+    /// <summary>The app's private folder, where Forms caches downloaded images.</summary>
+    sealed class AppStore : IIsolatedStorageFile
+    {
+        readonly string root;
+
+        public AppStore(string root) => Directory.CreateDirectory(this.root = root);
+
+        string Full(string path) => Path.Combine(root, path);
+
+        public Task CreateDirectoryAsync(string path) => Task.FromResult(Directory.CreateDirectory(Full(path)));
+
+        public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
+
+        public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
+
+        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(Full(path))));
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => OpenFileAsync(path, mode, access, FileShare.Read);
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) =>
+            Task.FromResult<Stream>(new FileStream(Full(path), mode, access, share));
     }
 
     /// <summary>The platform's own styles: none.</summary>

@@ -67,7 +67,7 @@ namespace Phone
                     Numbered(indent, new Target(entry), "entry: " + Shown(entry.Text, entry.Placeholder, entry.IsPassword));
                     break;
                 case Button button:
-                    Numbered(indent, new Target(button), "button: " + (button.Text ?? ImageName(button.ImageSource)));
+                    Numbered(indent, new Target(button), "button: " + Shown(button.Text, ImageName(button.ImageSource), false));
                     break;
                 case Picker picker:
                     Numbered(indent, new Target(picker), "picker: " + PickerText(picker));
@@ -203,7 +203,7 @@ namespace Phone
                 ? string.Join(", ", items.Select((item, i) => $"{i}={item}"))
                 : string.Join(", ", items.Take(5).Select((item, i) => $"{i}={item}")) + $", ... {items.Count - 1}={items[^1]}";
             var chosen = picker.SelectedIndex >= 0 && picker.SelectedIndex < items.Count ? items[picker.SelectedIndex] : "-";
-            return $"{picker.Title} selected: {chosen}; items: {list}";
+            return (string.IsNullOrEmpty(picker.Title) ? "" : picker.Title + " ") + $"selected: {chosen}; items: {list}";
         }
 
         static string ImageName(ImageSource source) => source switch

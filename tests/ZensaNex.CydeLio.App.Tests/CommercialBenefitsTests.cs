@@ -1,0 +1,89 @@
+using Xunit;
+
+namespace ZensaNex.CydeLio.App.Tests
+{
+    public class CommercialBenefitsTests : PhoneTest
+    {
+        public CommercialBenefitsTests()
+        {
+            LogIn("ana.lopez@correo.example", "Cydelio#2026");
+            Press("tap: Beneficios Comerciales");
+        }
+
+        void Explore(string state, string category)
+        {
+            Press("tap: Explorar");
+            Press("picker:", state);
+            Press("picker:", category, 2);
+            Press("button: Buscar");
+        }
+
+        [Fact]
+        public void ExploringByCategoryAndStateListsJustThoseCompanies()
+        {
+            Explore("Ciudad de México", "Alimentos y Bebidas");
+
+            Assert.Contains("row: La Cocina de Lupita", Screen);
+            Assert.Contains("row: Café Aroma", Screen);
+            Assert.DoesNotContain("Cinemas Luna", Screen);
+            Assert.DoesNotContain("Gimnasio Fuerza Total", Screen);
+
+            Press("search:", "aroma");
+            Assert.Contains("row: Café Aroma", Screen);
+            Assert.DoesNotContain("La Cocina de Lupita", Screen);
+
+            Press("search:", "zapatería");
+            Assert.Contains("No se encontraron resultados", Screen);
+        }
+
+        [Fact]
+        public void ACompanyShowsItsBranchesLinksAndMap()
+        {
+            Explore("Ciudad de México", "Alimentos y Bebidas");
+            Press("row: Café Aroma");
+
+            Assert.StartsWith("== PromotionsDetails ==", Screen);
+            Assert.Contains("row: Café Aroma Coyoacán Centro | Jardín Centenario 8", Screen);
+            Assert.Contains("row: Café Aroma Viveros", Screen);
+            Assert.Contains("Domingo 8:00 - 20:00", Screen);
+
+            Press("tap: instagram.png");
+            Assert.Contains("browser: https://instagram.example/cafearoma", Phone.Transcript);
+
+            Press("row: Café Aroma Viveros");
+            Assert.StartsWith("== MapsPromotionDetails ==", Screen);
+            Assert.Contains("pin: Café Aroma -  (19.354, -99.175)", Screen);
+
+            // The same branch opens again after coming back.
+            Assert.Null(Phone.Do("back"));
+            Press("row: Café Aroma Viveros");
+            Assert.StartsWith("== MapsPromotionDetails ==", Screen);
+        }
+
+        [Fact]
+        public void PromotionsShowTheCarousel()
+        {
+            Press("tap: Promociones");
+
+            Assert.StartsWith("== CarouselPagePromotions ==", Screen);
+            Assert.Contains("image: https://promo-portal.example/data/tmpuploads/promociones/promocion_13.jpg", Screen);
+        }
+
+        [Fact]
+        public void ScanningShowsTheCodeFromBothPages()
+        {
+            Press("tap: Escanear");
+            Assert.Null(Phone.Do("scan CYDELIO-4242"));
+
+            Assert.Contains("alert: El tipo de código es : QR_CODE / El texto es : CYDELIO-4242 [OK]", Phone.Transcript);
+            Assert.StartsWith("== Beneficios ==", Screen);
+
+            Press("tap: Beneficios Comerciales");
+            Press("tap: Puntos y Recompensas");
+            Press("tap: Escanear");
+            Assert.Null(Phone.Do("scan SOCIO-777"));
+            Assert.Contains("alert: El tipo de código es : QR_CODE / El texto es : SOCIO-777 [OK]", Phone.Transcript);
+            Assert.StartsWith("== PuntosRecompensa ==", Screen);
+        }
+    }
+}

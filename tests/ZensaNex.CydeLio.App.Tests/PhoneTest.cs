@@ -47,7 +47,7 @@ namespace ZensaNex.CydeLio.App.Tests
 
         protected void AssertNoCrash() => Assert.DoesNotContain("crash:", Phone.Transcript);
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             Phone.Dispose();
             Directory.Delete(Storage, true);

@@ -191,7 +191,7 @@ namespace Phone
             return string.Join(" ", Descendants(view).OfType<Image>().Select(i => ImageName(i.Source)).Where(n => n.Length > 0));
         }
 
-        static string Words(Label label) => (label.Text ?? label.FormattedText?.ToString() ?? "").Trim();
+        static string Words(Label label) => Regex.Replace(label.Text ?? label.FormattedText?.ToString() ?? "", @"\s*\n\s*", " ").Trim();
 
         static string Shown(string text, string placeholder, bool masked) =>
             string.IsNullOrEmpty(text) ? $"({placeholder})" : masked ? new string('*', text.Length) : text;

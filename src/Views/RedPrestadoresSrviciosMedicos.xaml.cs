@@ -542,6 +542,7 @@ namespace ZensaNex.CydeLio.App.Views
 
 
 				}
+				msjError.IsVisible = false;
 				// Case-insensitive substring match on the trade name against the search bar's
 				// current text.
 				res = res.Where (x => x.nombreComercial.ToLower ().Contains (searchBar.Text.ToLower ()));

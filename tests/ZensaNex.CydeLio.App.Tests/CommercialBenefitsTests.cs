@@ -37,6 +37,25 @@ namespace ZensaNex.CydeLio.App.Tests
         }
 
         [Fact]
+        public void AStateAloneOrWithAMunicipalityNarrowsTheList()
+        {
+            Press("tap: Explorar");
+            Press("picker:", "Nuevo León");
+            Press("button: Buscar");
+            Assert.Contains("row: Taller Hermanos Díaz", Screen);
+            Assert.Contains("row: Gimnasio Fuerza Total", Screen);
+            Assert.DoesNotContain("Café Aroma", Screen);
+
+            Press("tap: logo_bb.png");
+            Press("picker:", "Jalisco");
+            Press("picker:", "Zapopan", 1);
+            Press("button: Buscar");
+            Assert.Contains("row: Cinemas Luna", Screen);
+            Assert.DoesNotContain("La Cocina de Lupita", Screen);
+            Assert.DoesNotContain("Gimnasio Fuerza Total", Screen);
+        }
+
+        [Fact]
         public void ACompanyShowsItsBranchesLinksAndMap()
         {
             Explore("Ciudad de México", "Alimentos y Bebidas");

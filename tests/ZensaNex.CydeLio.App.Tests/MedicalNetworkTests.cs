@@ -29,6 +29,10 @@ namespace ZensaNex.CydeLio.App.Tests
 
             Press("search:", "hospital");
             Assert.Contains("No se encontraron resultados", Screen);
+
+            Press("search:", "herrera");
+            Assert.DoesNotContain("No se encontraron resultados", Screen);
+            Assert.Contains("row: Dr. Luis Herrera", Screen);
         }
 
         [Fact]

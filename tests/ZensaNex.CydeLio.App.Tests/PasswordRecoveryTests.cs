@@ -21,8 +21,8 @@ namespace ZensaNex.CydeLio.App.Tests
 
         void SetPassword(string password, string confirmation)
         {
-            Press("entry: (Nueva Contraseña)", password);
-            Press("entry: (Confirmar Contraseña)", confirmation);
+            Press("entry:", password);
+            Press("entry:", confirmation, 1);
             Press("button: Enviar");
         }
 
@@ -63,6 +63,10 @@ namespace ZensaNex.CydeLio.App.Tests
             AskForANewPassword("4000555566667777");
             SetPassword("Nueva#2026a", "Nueva#2026b");
             Assert.Contains("alert: Atención / La nueva contraseña y la contraseña de confirmación no coinciden.", Phone.Transcript);
+            SetPassword("Nue#20a", "Nue#20a");
+            Assert.Contains("alert: Atención / La contraseña debe contener al menos 8 caracteres.", Phone.Transcript);
+            SetPassword("Nueva2026a", "Nueva2026a");
+            Assert.Contains("alert: Atención / La contraseña debe contener al menos un símbolo.", Phone.Transcript);
             Assert.StartsWith("== NewPassword ==", Screen);
         }
 

@@ -42,8 +42,6 @@ namespace Phone
         /// <summary>All the phone has printed: alerts, browser, call and e-mail lines, crashes.</summary>
         public string Transcript => transcript.ToString();
 
-        public bool Settled { get; private set; } = true;
-
         /// <summary>The page on top: the top of the modal stack, else the main page.</summary>
         public Page TopPage => App.MainPage?.Navigation.ModalStack.LastOrDefault() ?? App.MainPage;
 
@@ -152,7 +150,7 @@ namespace Phone
                 case View view when target.Tag is Pin pin:
                     pin.SendClicked();
                     return null;
-                case View view when view.GestureRecognizers.OfType<TapGestureRecognizer>().Any():
+                case View view when ScreenReader.IsTappable(view):
                     foreach (var tap in view.GestureRecognizers.OfType<TapGestureRecognizer>().ToList())
                         tap.SendTapped(view);
                     return null;
@@ -196,8 +194,7 @@ namespace Phone
         /// </summary>
         public void Run(Action action)
         {
-            Settled = loop.Run(action, () => openAlert != null, SettleTimeout);
-            if (!Settled)
+            if (!loop.Run(action, () => openAlert != null, SettleTimeout))
                 Console.WriteLine("(the app is still busy)");
         }
 

@@ -20,7 +20,7 @@ namespace Phone
 
         public HeadlessPlatform(Loop loop) => Loop = loop;
 
-        public Loop Loop { get; set; }
+        public Loop Loop { get; }
 
         public bool IsInvokeRequired => Thread.CurrentThread != Loop.Thread;
 

@@ -96,14 +96,8 @@ namespace Phone
                     foreach (var pin in map.Pins)
                         Numbered(indent + "  ", new Target(map, Tag: pin), $"pin: {pin.Label} - {pin.Address} ({pin.Position.Latitude}, {pin.Position.Longitude})");
                     break;
-                case ScrollView scroll:
-                    Walk(scroll.Content, indent, captioned);
-                    break;
-                case ContentView box:
-                    Walk(box.Content, indent, captioned);
-                    break;
-                case Layout<View> layout:
-                    foreach (var child in layout.Children.ToList())
+                default:
+                    foreach (var child in Children(view))
                         Walk(child, indent, captioned);
                     break;
             }
@@ -159,7 +153,7 @@ namespace Phone
             }
         }
 
-        static bool IsTappable(View view) => view.GestureRecognizers.OfType<TapGestureRecognizer>().Any();
+        internal static bool IsTappable(View view) => view.GestureRecognizers.OfType<TapGestureRecognizer>().Any();
 
         /// <summary>The visible views below view, itself first, in reading order.</summary>
         static IEnumerable<View> Descendants(View view)
@@ -167,17 +161,19 @@ namespace Phone
             if (view == null || !view.IsVisible)
                 yield break;
             yield return view;
-            IEnumerable<View> children = view switch
-            {
-                ScrollView scroll => new[] { scroll.Content },
-                ContentView box => new[] { box.Content },
-                Layout<View> layout => layout.Children.ToList(),
-                _ => Enumerable.Empty<View>()
-            };
-            foreach (var child in children)
+            foreach (var child in Children(view))
                 foreach (var below in Descendants(child))
                     yield return below;
         }
+
+        /// <summary>The views a scroll view, content view or layout holds.</summary>
+        static IEnumerable<View> Children(View view) => view switch
+        {
+            ScrollView scroll => new[] { scroll.Content },
+            ContentView box => new[] { box.Content },
+            Layout<View> layout => layout.Children.ToList(),
+            _ => Enumerable.Empty<View>()
+        };
 
         static string Labels(View view) =>
             string.Join(" | ", Descendants(view).OfType<Label>().Select(Words).Where(w => w.Length > 0));

@@ -128,7 +128,7 @@ JsonObject Row(JsonObject company, JsonObject branch, string estado = "", string
         if (key != "sucursales" && key != "horario")
             row[key] = value?.DeepClone();
     row["nombreUbicacion"] = (string)company["nombreComercial"];
-    foreach (var key in new[] { "estado", "municipio", "colonia", "calle", "latitud", "longitud", "tel1", "tel2" })
+    foreach (var key in new[] { "colonia", "calle", "latitud", "longitud", "tel1", "tel2" })
         row[key] = "";
     row["estado"] = estado;
     row["municipio"] = municipio;

@@ -31,8 +31,8 @@ namespace ZensaNex.CydeLio.App.Class
         public async Task<IEnumerable<ModelViewCategories>> getCategories()
         {
 
-            var client = getClient();
-            var response = await client.GetAsync(URL);
+            using var client = getClient();
+            using var response = await client.GetAsync(URL);
             if (response.IsSuccessStatusCode)
             {
                 var responseContent = await response.Content.ReadAsStringAsync();

@@ -125,8 +125,8 @@ namespace ZensaNex.CydeLio.App.Class
         const string URL = "https://partners.example/empresa/PromotionsDetails.php";
 
         /// <summary>
-        /// A new client is built on every call and is never disposed. With "Connection: close",
-        /// each request opens its own connection and does not reuse a pooled one.
+        /// A new client is built on every call, and getUbications disposes it. With "Connection:
+        /// close", each request opens its own connection and does not reuse a pooled one.
         /// </summary>
         HttpClient getClient()
         {
@@ -143,8 +143,8 @@ namespace ZensaNex.CydeLio.App.Class
         /// </summary>
         public async System.Threading.Tasks.Task<IEnumerable<Customer>> getUbications()
         {
-            System.Net.Http.HttpClient client = getClient();
-            var response = await client.GetAsync(URL);
+            using System.Net.Http.HttpClient client = getClient();
+            using var response = await client.GetAsync(URL);
 
             // A non-success status is not an error here. It yields an empty sequence, so callers
             // cannot tell a failed request from an endpoint with no rows.
@@ -180,8 +180,8 @@ namespace ZensaNex.CydeLio.App.Class
 
         public async System.Threading.Tasks.Task<IEnumerable<PromotionsImage>> getUbications()
         {
-            System.Net.Http.HttpClient client = getClient();
-            var response = await client.GetAsync(URL);
+            using System.Net.Http.HttpClient client = getClient();
+            using var response = await client.GetAsync(URL);
 
             if (response.IsSuccessStatusCode)
             {

@@ -1,8 +1,8 @@
 namespace ZensaNex.CydeLio.App.Models
 {
     /// <summary>
-    /// Each instance becomes one Email=CardNumber&amp;BirthDate&amp; segment in
-    /// ApiService's query string.
+    /// Each instance becomes one Email=…&amp;CardNumber=…&amp;BirthDate=…&amp; segment, its values
+    /// URL-encoded, in ApiService's query string.
     /// </summary>
     class ApiParameterPassword
     {

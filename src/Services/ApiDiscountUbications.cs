@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -90,7 +91,7 @@ namespace ZensaNex.CydeLio.App.Services
         {
             var cliente = getCliente();
             string url2 = "https://club-portal.example/empresa/PromotionsDetails.php";
-            string realTimeParamers = "?latitud=" + latitud + "&longitud=" + longitud;
+            string realTimeParamers = "?latitud=" + latitud.ToString(CultureInfo.InvariantCulture) + "&longitud=" + longitud.ToString(CultureInfo.InvariantCulture);
             var response = await cliente.GetAsync(url2 + realTimeParamers);
             if (response.IsSuccessStatusCode)
             {

@@ -36,12 +36,10 @@ namespace ZensaNex.CydeLio.App.Services
 
                     var content = await response.Content.ReadAsStringAsync();
                     var usuario = JsonConvert.DeserializeObject<LoginModel>(content);
-                    var lt = usuario.ToString();
 
-                    for (int i = 0; i < lt.Length; i++)
+                    if (usuario != null)
                     {
-                        char letter = lt[i];
-                        currencyList.Add(new LoginModel { usr_email = letter.ToString(), usr_password = letter.ToString() });
+                        currencyList.Add(usuario);
                     }
                 }
             }

@@ -137,7 +137,7 @@ namespace ZensaNex.CydeLio.App.Services
 
                 foreach (var param in Parameters)
                 {
-                    QueryString += param.Email + "=" + param.CardNumber + "&" + param.BirthDate + "&" ;
+                    QueryString += "Email=" + Uri.EscapeDataString(param.Email ?? "") + "&CardNumber=" + Uri.EscapeDataString(param.CardNumber ?? "") + "&BirthDate=" + Uri.EscapeDataString(param.BirthDate ?? "") + "&" ;
                 }
                 // Drops the trailing "&" left by the last parameter.
                 QueryString = QueryString.Remove(QueryString.Length - 1);
@@ -158,8 +158,8 @@ namespace ZensaNex.CydeLio.App.Services
                 var keyValues = new List<KeyValuePair<string, string>>
                         {
                             new KeyValuePair<string, string>( "email" , email),
-                            new KeyValuePair<string, string>( "password" , numeroserie),
-                            new KeyValuePair<string, string>( "password" , fechanac)
+                            new KeyValuePair<string, string>( "cardNumber" , numeroserie),
+                            new KeyValuePair<string, string>( "birthDate" , fechanac)
                         };
 
                 HttpResponseMessage req;

@@ -27,9 +27,9 @@ namespace ZensaNex.CydeLio.App.Services
             var path = Path.Combine(documentsPath, sqliteFilename);
             if (!File.Exists(path))
             {
-                // The stream returned by File.Create is not disposed here, so the file handle
-                // stays open.
-                var s = File.Create(path);
+                // The stream returned by File.Create is disposed at the end of this block, so
+                // the file handle is closed before the connection opens the file.
+                using var s = File.Create(path);
             }
 
             var conn = new SQLite.SQLiteConnection(path, true);

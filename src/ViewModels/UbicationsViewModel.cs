@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms.Maps;
@@ -24,8 +25,8 @@ namespace ZensaNex.CydeLio.App.ViewModels
         public IEnumerable<Pin> Pins { get; private set; } = Enumerable.Empty<Pin>();
 
         /// <summary>
-        /// Makes new pins on every load, one for each place whose coordinates read as numbers; the
-        /// pages attach their Clicked handlers to them.
+        /// Makes new pins on every load, one for each place whose coordinates read as numbers, as
+        /// the service writes them (invariant culture); the pages attach their Clicked handlers.
         /// </summary>
         public async Task LoadPinsByCurrentsLocations(Plugin.Geolocator.Abstractions.Position position)
         {
@@ -33,7 +34,7 @@ namespace ZensaNex.CydeLio.App.ViewModels
             var pins = new List<Pin>();
             foreach (var place in places)
             {
-                if (double.TryParse(place.latitud, out var latitude) && double.TryParse(place.longitud, out var longitude))
+                if (double.TryParse(place.latitud, NumberStyles.Float, CultureInfo.InvariantCulture, out var latitude) && double.TryParse(place.longitud, NumberStyles.Float, CultureInfo.InvariantCulture, out var longitude))
                 {
                     pins.Add(new Pin
                     {

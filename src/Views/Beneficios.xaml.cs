@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -26,7 +27,7 @@ namespace ZensaNex.CydeLio.App.Views
 
             IsBusy = true;
 
-            if (CheckInternetConnection())
+            if (await Task.Run(CheckInternetConnection))
             {
                 await Navigation.PushModalAsync(new Filters());
             }
@@ -45,7 +46,7 @@ namespace ZensaNex.CydeLio.App.Views
         {
 
             IsBusy = true;
-            if (CheckInternetConnection())
+            if (await Task.Run(CheckInternetConnection))
             {
                 await Navigation.PushModalAsync(new  ProvidersUbicationView());
             }
@@ -65,7 +66,7 @@ namespace ZensaNex.CydeLio.App.Views
         private async void TapGestureRecognizer_Tapped_Promociones(object sender, EventArgs e)
         {
             IsBusy = true;
-            if (CheckInternetConnection())
+            if (await Task.Run(CheckInternetConnection))
             {
                 await Navigation.PushModalAsync(new CarouselPagePromotions());
             }
@@ -129,9 +130,12 @@ namespace ZensaNex.CydeLio.App.Views
 
 
             // Results arrive off the main thread. Scanning is stopped first so no more results are
-            // raised while the page is closing.
+            // raised while the page is closing; a result raised after that is dropped, so the
+            // scanner is closed and the code shown once.
             scanPage.OnScanResult += (result) =>
             {
+                if (!scanPage.IsScanning)
+                    return;
 
                 // Stop scanning
                 scanPage.IsScanning = false;
@@ -173,7 +177,7 @@ namespace ZensaNex.CydeLio.App.Views
        
         private async void TapGestureRecognizer_Tapped_Informacion(object sender, EventArgs e)
         {
-            if (CheckInternetConnection())
+            if (await Task.Run(CheckInternetConnection))
             {
 
                 await Navigation.PushModalAsync(new MedicalServicesInformation());
@@ -202,9 +206,9 @@ namespace ZensaNex.CydeLio.App.Views
         }
 
         /// <summary>
-        /// Runs synchronously on the calling thread, so a tap waits up to the 10 s timeout before
-        /// navigating or alerting. Any WebException, including an HTTP error status, gives false;
-        /// other exceptions reach the calling handler.
+        /// Blocks the calling thread for up to the 10 s timeout, so the tap handlers run it on a
+        /// worker thread. Any WebException, including an HTTP error status, gives false; other
+        /// exceptions reach the calling handler.
         /// </summary>
         public bool CheckInternetConnection()
         {

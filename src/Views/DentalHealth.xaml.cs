@@ -34,6 +34,7 @@ namespace ZensaNex.CydeLio.App.Views
                 IsBusy = true;
                 Customer i = (Customer)((ListView)sender).SelectedItem;
                 await Navigation.PushModalAsync(new PomotionDetailServices(i));
+                ((ListView)sender).SelectedItem = null;
                 IsBusy = false;
             }
         }
@@ -115,12 +116,10 @@ namespace ZensaNex.CydeLio.App.Views
                     }
                 }
                 IsBusy = true;
-                // This query is deferred and captures pickerEstado.Title. Title is cleared to "" a
-                // few lines later, so when the ListView enumerates res2 it filters on the empty
-                // title rather than the chosen state; Any() just before runs with the chosen
-                // title.
+                // The query reads pickerEstado.Title, which is cleared to "" a few lines later, so
+                // it is run into a list here, while Title still holds the chosen state.
                 res2 = res2.Where(x => ((x.categoria == "Médico Especialista" && x.subCategoria.Equals("Cirujano Dentista")) && (x.estado.Equals(pickerEstado.Title))));
-                res2 = res2.OrderBy(x => x.nombreUbicacion);
+                res2 = res2.OrderBy(x => x.nombreUbicacion).ToList();
                 if (!res2.Any())
                 {
                     msjError.IsVisible = true;
@@ -176,6 +175,10 @@ namespace ZensaNex.CydeLio.App.Views
                 var res = await api.getUbications();
                 var res2 = await ApiCategoriesManager.getCategories();
                 var resT2 = await State.getMedicalState();
+                // A name typed while these fetches ran is searched by its own call, whose list
+                // this full list must not replace.
+                if (!string.IsNullOrWhiteSpace(searchBar.Text))
+                    return;
                 IEnumerable<ModelViewMedicalState> correspond;
                 correspond = resT2;
                 List<ModelViewCategories> associateList1 = res2.ToList();
@@ -227,8 +230,8 @@ namespace ZensaNex.CydeLio.App.Views
                 // e.NewTextValue.
                 res = res.Where(x => x.nombreUbicacion.ToLower().Contains(searchBar.Text.ToLower()));
                 res = res.OrderBy(x => x.nombreUbicacion);
-                // Each keystroke re-fetches all three sources; an older request that finishes last
-                // can overwrite the list from a newer one.
+                // Each keystroke re-fetches all three sources; a full list that finishes last no
+                // longer overwrites this one.
                 if (!res.Any())
                 {
                     msjError.IsVisible = true;

@@ -14,11 +14,11 @@ namespace ZensaNex.CydeLio.App.Views
 		}
         
         /// <summary>
-        /// Handles the back-arrow tap from the XAML by pushing a new menu modally.
+        /// Handles the back-arrow tap from the XAML by closing this modal page.
         /// </summary>
-        void TapGestureRecognizer_Tapped(object sender, EventArgs e)
+        async void TapGestureRecognizer_Tapped(object sender, EventArgs e)
         {
-            Navigation.PushModalAsync(new AppMenu());
+            await Navigation.PopModalAsync();
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using ZensaNex.CydeLio.App.Class;
@@ -138,16 +139,23 @@ namespace ZensaNex.CydeLio.App.Views
             IsBusy = true;
             GPSDetails gPSDetails = new GPSDetails();
 
-            var idEmpresa = await gPSDetails.getUbications();
+            IEnumerable<Customer> idEmpresa = Enumerable.Empty<Customer>();
+            try
+            {
+                idEmpresa = await gPSDetails.getUbications() ?? idEmpresa;
+            }
+            catch (Exception)
+            {
+                await DisplayAlert("Error", "No se pudo comunicar con el servidor, intentalo más tarde.", "Aceptar");
+            }
             foreach (var item in idEmpresa)
             {
-                // Matching compares strings: the record's latitud against double.ToString() of the
-                // pin position, which uses the current culture and the round-trip digit count of a
-                // double. A record stored with a different precision or decimal separator never
-                // matches, and the labels then keep their XAML defaults.
-                if (item.latitud == Details.Position.Latitude.ToString())
+                // Matching compares numbers: the record's latitud, read as the service writes it
+                // (invariant culture), against the pin position, so neither the device's decimal
+                // separator nor the record's digit count keeps a record from matching.
+                if (double.TryParse(item.latitud, NumberStyles.Float, CultureInfo.InvariantCulture, out var latitud) && latitud == Details.Position.Latitude)
                 {
-                    if (item.longitud == Details.Position.Longitude.ToString())
+                    if (double.TryParse(item.longitud, NumberStyles.Float, CultureInfo.InvariantCulture, out var longitud) && longitud == Details.Position.Longitude)
                     {
 
 
@@ -198,15 +206,15 @@ namespace ZensaNex.CydeLio.App.Views
 
                             }
                         }
-                        // IsBusy is cleared only inside the match. When no record matches, or the
-                        // lookup throws, the indicator stays visible. Because atp is async void,
-                        // an exception here is not seen by the constructor.
+                        // IsBusy is cleared at a match, and again after the loop, so the
+                        // indicator also stops when no record matches or the lookup failed.
                         IsBusy = false;
                     }
                 }
 
 
             }
+            IsBusy = false;
 
         }
     }

@@ -79,7 +79,7 @@ namespace ZensaNex.CydeLio.App.Views
             var manager3 = new ApiCategories();
             var State = new StateProvider();
 
-            var res2 = await manager.getUbications();
+            var res2 = await manager.getUbications() ?? Enumerable.Empty<Customer>();
             var res3 = await manager3.getCategories();
             var re7 = await State.getStateProvider();
             IEnumerable<ModelViewStateProvider> re = re7;
@@ -92,7 +92,8 @@ namespace ZensaNex.CydeLio.App.Views
                 item.ImageRoute = "https://benefits-portal.example/data/tmpuploads/logo_" + item.idEmpresa + ".jpg";
             }
 
-            // The pickers are populated only when the location result is non-null.
+            // A null location result was replaced by an empty one above, so the pickers are
+            // always populated.
             if (res2 != null)
             {
                 pickerCategories.ItemsSource = resultSubcategory;
@@ -107,7 +108,7 @@ namespace ZensaNex.CydeLio.App.Views
             IsBusy = true;
 
             var manager = new ManagerUbications();
-            var res2 = await manager.getUbications();
+            var res2 = await manager.getUbications() ?? Enumerable.Empty<Customer>();
             foreach (var item in res2)
             {
                 item.ImageRoute = "https://benefits-portal.example/data/tmpuploads/logo_" + item.idEmpresa + ".jpg";
@@ -144,7 +145,7 @@ namespace ZensaNex.CydeLio.App.Views
                 var manager3 = new ApiCategories();
                 var State = new State();
 
-                var res2 = await manager.getUbications();
+                var res2 = await manager.getUbications() ?? Enumerable.Empty<Customer>();
                 var res3 = await manager3.getCategories();
                 var res6 = await State.getState();
 
@@ -290,7 +291,7 @@ namespace ZensaNex.CydeLio.App.Views
                 pickerCategories.Title = headerPicker.Items[selectedIndexPicker];
 
                 var manager = new ManagerUbications();
-                var res2 = await manager.getUbications();
+                var res2 = await manager.getUbications() ?? Enumerable.Empty<Customer>();
 
                 foreach (var item in res2)
                 {
@@ -491,7 +492,12 @@ namespace ZensaNex.CydeLio.App.Views
                     IsBusy = true;
 
                     var manager = new ManagerUbications();
-                    var res2 = await manager.getUbications();
+                    var res2 = await manager.getUbications() ?? Enumerable.Empty<Customer>();
+
+                    // A name typed while this fetch ran is searched by its own call, whose list
+                    // this full list must not replace.
+                    if (!string.IsNullOrWhiteSpace(searchBar.Text))
+                        return;
 
                     // Only ids 0 through 392 get a logo route in this branch. A business outside
                     // that range keeps whatever ImageRoute it had.
@@ -530,7 +536,7 @@ namespace ZensaNex.CydeLio.App.Views
                     IsBusy = true;
 
                     var manager = new ManagerUbications();
-                    var res2 = await manager.getUbications();
+                    var res2 = await manager.getUbications() ?? Enumerable.Empty<Customer>();
 
                     foreach (var item in res2)
                     {
@@ -557,7 +563,8 @@ namespace ZensaNex.CydeLio.App.Views
                 }
             }
             catch (Exception) {
-                
+                IsBusy = false;
+                await DisplayAlert("Error", "No se pudo comunicar con el servidor, intentalo más tarde.", "Aceptar");
             }
            
         }

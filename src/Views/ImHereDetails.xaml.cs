@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using ZensaNex.CydeLio.App.Class;
 using ZensaNex.CydeLio.App.Services;
@@ -123,25 +124,30 @@ namespace ZensaNex.CydeLio.App.Views
         }
 
         /// <summary>
-        /// async void: exceptions from the service call or a null result cannot be caught by the
-        /// caller and surface on the UI thread.
+        /// async void: the caller can't catch a failed service call, so it is reported here.
         /// </summary>
         public async void LoadDetailUbicatios()
         {
             IsBusy = true;
             MedicalServicesApiDiscountUbications MedicalServicesApi = new MedicalServicesApiDiscountUbications();
-            // The service is queried by the pin's coordinates, but the loop below still filters by
-            // exact string match of latitude and longitude; a record whose stored text differs in
-            // format from double.ToString() (digits, decimal separator of the current culture)
-            // fills nothing and leaves IsBusy true.
-            var UserProfileInfo = await MedicalServicesApi.getAccountUbicationByCurrentPin(this.Details.Position.Latitude, Details.Position.Longitude);
+            // The service is queried by the pin's coordinates, and the loop below still matches
+            // them as numbers, the record's text read in the invariant culture the service writes.
+            IEnumerable<Customer> UserProfileInfo = Enumerable.Empty<Customer>();
+            try
+            {
+                UserProfileInfo = await MedicalServicesApi.getAccountUbicationByCurrentPin(this.Details.Position.Latitude, Details.Position.Longitude) ?? UserProfileInfo;
+            }
+            catch (Exception)
+            {
+                await DisplayAlert("Error", "No se pudo comunicar con el servidor, intentalo más tarde.", "Aceptar");
+            }
 
            // Every matching record overwrites the labels, so with duplicates the last match wins.
            foreach(Customer cp in UserProfileInfo)
             {
-                if (cp.latitud == Details.Position.Latitude.ToString())
+                if (double.TryParse(cp.latitud, NumberStyles.Float, CultureInfo.InvariantCulture, out var latitud) && latitud == Details.Position.Latitude)
                 {
-                    if (cp.longitud == Details.Position.Longitude.ToString())
+                    if (double.TryParse(cp.longitud, NumberStyles.Float, CultureInfo.InvariantCulture, out var longitud) && longitud == Details.Position.Longitude)
                     {
                         cp.ImageRoute = $"https://beneficios.example/data/tmpuploads/logo_{cp.idEmpresa}.jpg";
                         labelNombreComercial.Text = cp.nombreComercial;
@@ -183,12 +189,14 @@ namespace ZensaNex.CydeLio.App.Views
                         // StateLabel is hidden in the XAML, so the state is stored but not shown.
                         StateLabel.Text = cp.estado;
                         labelAddres.Text = cp.calle;
-                        // IsBusy drops only after a matching record is applied, which hides the
-                        // activity indicator through the IsVisible binding set in the constructor.
+                        // IsBusy drops after a matching record is applied, and again after the
+                        // loop, which hides the activity indicator through the IsVisible binding
+                        // set in the constructor.
                         IsBusy = false;
                     }
                 }
             }
+            IsBusy = false;
         }
 
         /// <summary>

@@ -3,6 +3,7 @@ using ZensaNex.CydeLio.App.Services;
 using Newtonsoft.Json;
 using System;
 using System.Net;
+using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Plugin.Share;
@@ -61,7 +62,7 @@ namespace ZensaNex.CydeLio.App.Views
             // The POST is awaited before the connectivity check, so an offline device waits for
             // the request to finish before the internet message is shown.
             bool validateLogin = await loginApi;
-            if (CheckInternetConnection())
+            if (await Task.Run(CheckInternetConnection))
             {
                 if (validateLogin == true)
                 {
@@ -117,8 +118,9 @@ namespace ZensaNex.CydeLio.App.Views
         }
 
         /// <summary>
-        /// Blocks the calling thread for up to 10000 ms while it contacts the server. Only a
-        /// WebException counts as offline; other exceptions propagate.
+        /// Blocks the calling thread for up to 10000 ms while it contacts the server, so the log-in
+        /// runs it on a worker thread. Only a WebException counts as offline; other exceptions
+        /// propagate.
         /// </summary>
         public bool CheckInternetConnection() //Método para comprobar conexión a internet
         {

@@ -1,6 +1,7 @@
 using ZensaNex.CydeLio.App.Models;
 using ZensaNex.CydeLio.App.Services;
 using System;
+using System.Globalization;
 using Xamarin.Forms;
 using Xamarin.Forms.Maps;
 using Xamarin.Forms.Xaml;
@@ -21,8 +22,8 @@ namespace ZensaNex.CydeLio.App.Views
             InitializeComponent();
 
             geolocatorService = new GeolocatorServiceMaps();
-            double latitude = Convert.ToDouble(DetailsMapsUbication.latitud);
-            double logintude = Convert.ToDouble(DetailsMapsUbication.longitud);
+            double latitude = Convert.ToDouble(DetailsMapsUbication.latitud, CultureInfo.InvariantCulture);
+            double logintude = Convert.ToDouble(DetailsMapsUbication.longitud, CultureInfo.InvariantCulture);
             Position position = new Position(latitude, logintude);
             // The map shows about 0.5 km around the partner, not around the user.
             this.MyMap.MoveToRegion(MapSpan.FromCenterAndRadius(position, Distance.FromKilometers(0.5)));

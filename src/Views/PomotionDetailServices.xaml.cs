@@ -256,24 +256,24 @@ namespace ZensaNex.CydeLio.App.Views
             await Navigation.PopModalAsync();
         }
         /// <summary>
-        /// The social handlers open the links of the promotion's Customer (Details), not of the
-        /// tapped branch.
+        /// The social handlers open the links of the tapped branch, the binding context of the
+        /// icon's row.
         /// </summary>
         private async void TapGestureRecognizer_Tapped_facebook(object sender, EventArgs e)
         {
-            await CrossShare.Current.OpenBrowser(Details.facebook);
+            await CrossShare.Current.OpenBrowser(((DiscountUbicationModel)((View)sender).BindingContext).facebook);
         }
         private async void TapGestureRecognizer_Tapped_instagram(object sender, EventArgs e)
         {
-            await CrossShare.Current.OpenBrowser(Details.instagram);
+            await CrossShare.Current.OpenBrowser(((DiscountUbicationModel)((View)sender).BindingContext).instagram);
         }
         private async void TapGestureRecognizer_Tapped_youtube(object sender, EventArgs e)
         {
-            await CrossShare.Current.OpenBrowser(Details.youtube);
+            await CrossShare.Current.OpenBrowser(((DiscountUbicationModel)((View)sender).BindingContext).youtube);
         }
         private async void TapGestureRecognizer_Tapped_twitter(object sender, EventArgs e)
         {
-            await CrossShare.Current.OpenBrowser(Details.tweeter);
+            await CrossShare.Current.OpenBrowser(((DiscountUbicationModel)((View)sender).BindingContext).tweeter);
         }
     }
 }

@@ -252,24 +252,23 @@ namespace ZensaNex.CydeLio.App.Views
 
         async void TapGestureRecognizer_Tapped_facebook(System.Object sender, System.EventArgs e)
         {
-            // These links come from the promotion's own Customer record, not from a branch in the
-            // list.
-            await CrossShare.Current.OpenBrowser(Details.facebook);
+            // These links come from the tapped branch, the binding context of the icon's row.
+            await CrossShare.Current.OpenBrowser(((DiscountUbicationModel)((View)sender).BindingContext).facebook);
         }
 
         async void TapGestureRecognizer_Tapped_instagram(System.Object sender, System.EventArgs e)
         {
-           await CrossShare.Current.OpenBrowser(Details.instagram);
+           await CrossShare.Current.OpenBrowser(((DiscountUbicationModel)((View)sender).BindingContext).instagram);
         }
 
         async void TapGestureRecognizer_Tapped_youtube(System.Object sender, System.EventArgs e)
         {
-            await CrossShare.Current.OpenBrowser(Details.youtube);
+            await CrossShare.Current.OpenBrowser(((DiscountUbicationModel)((View)sender).BindingContext).youtube);
         }
 
         async void TapGestureRecognizer_Tapped_twitter(System.Object sender, System.EventArgs e)
         {
-            await CrossShare.Current.OpenBrowser(Details.tweeter);
+            await CrossShare.Current.OpenBrowser(((DiscountUbicationModel)((View)sender).BindingContext).tweeter);
         }
     }
 }

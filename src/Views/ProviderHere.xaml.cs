@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using ZensaNex.CydeLio.App.Class;
 using ZensaNex.CydeLio.App.Models;
@@ -92,25 +93,32 @@ namespace ZensaNex.CydeLio.App.Views
         }
 
         /// <summary>
-        /// Runs as async void from the constructor, so the page is shown before the data arrives
-        /// and an exception here is not caught by the caller.
+        /// Runs as async void from the constructor, so the page is shown before the data arrives;
+        /// a failed lookup is reported here, since the caller can't catch it.
         /// </summary>
         async void GetResult()
         {
             IsBusy = true;
             GPSDetails gpsDetails = new GPSDetails();
-            IEnumerable<Customer> resultCostumer = await gpsDetails.getUbications();
+            IEnumerable<Customer> resultCostumer = Enumerable.Empty<Customer>();
+            try
+            {
+                resultCostumer = await gpsDetails.getUbications() ?? resultCostumer;
+            }
+            catch (Exception)
+            {
+                await DisplayAlert("Error", "No se pudo comunicar con el servidor, intentalo más tarde.", "Aceptar");
+            }
 
 
-            // The list is matched on coordinates compared as text: each record's latitud and
-            // longitud must equal the pin's double formatted by ToString() in the current culture,
-            // so a record stored with different precision or decimal separator never matches and
-            // the labels stay empty.
+            // The list is matched on coordinates compared as numbers: each record's latitud and
+            // longitud, read as the service writes them (invariant culture), must equal the pin's
+            // position, whatever the device's decimal separator or the record's digit count.
             foreach (var item in resultCostumer)
             {
-                if(item.latitud == Details.Position.Latitude.ToString())
+                if(double.TryParse(item.latitud, NumberStyles.Float, CultureInfo.InvariantCulture, out var latitud) && latitud == Details.Position.Latitude)
                 {
-                    if(item.longitud == Details.Position.Longitude.ToString())
+                    if(double.TryParse(item.longitud, NumberStyles.Float, CultureInfo.InvariantCulture, out var longitud) && longitud == Details.Position.Longitude)
                     {
 
                         // The logo address is built from idEmpresa, so a company whose logo is

@@ -85,7 +85,9 @@ namespace ZensaNex.CydeLio.App.Views
             scanPage.OnScanResult += (result) =>
             {
                 // Results arrive off the UI thread; scanning stops first so no second result is
-                // reported while the page closes.
+                // reported while the page closes, and one that was already raised is dropped.
+                if (!scanPage.IsScanning)
+                    return;
                 scanPage.IsScanning = false;
                 var barcodeFormat = (result.BarcodeFormat).ToString();
                 // Closing the scanner and showing the alert must run on the main thread.

@@ -266,13 +266,15 @@ namespace ZensaNex.CydeLio.App.Views
 			{
 				item.ImageRoute = "https://media.example/data/tmpuploads/logo_" + item.idEmpresa + ".jpg";
 			}
-			// The Title itself is overwritten so the lazy filter below matches "Salud y Belleza".
-			// After this the picker shows that text instead of "Proveedores de Salud".
-			if (pickerCategories.Title == "Proveedores de Salud")
+			// "Proveedores de Salud" is matched as "Salud y Belleza" minus the Estéticas, Spa and
+			// Wellness subcategories, as in LoadCategories; the picker keeps its own title.
+			var categoria = pickerCategories.Title;
+			if (categoria == "Proveedores de Salud")
 			{
-				pickerCategories.Title = "Salud y Belleza";
+				categoria = "Salud y Belleza";
+				res = res.Where(x => x.subCategoria != "Estéticas" && x.subCategoria != "Spa" && x.subCategoria != "Wellness");
 			}
-			res = res.Where(x => x.categoria.Equals(pickerCategories.Title) && x.estado.Equals(pickerEstado.Title) && x.municipio.ToLower().Equals(pickerMunicipality.Title.ToLower()));
+			res = res.Where(x => x.categoria.Equals(categoria) && x.estado.Equals(pickerEstado.Title) && x.municipio.ToLower().Equals(pickerMunicipality.Title.ToLower()));
 			if (!(res.Any()))
 			{
 				msjError.IsVisible = true;
@@ -285,8 +287,8 @@ namespace ZensaNex.CydeLio.App.Views
 
 		}
 		/// <summary>
-		/// Filters by provider type and state, with the same "Proveedores de Salud" to "Salud y
-		/// Belleza" mapping as above.
+		/// Filters by provider type and state, with the same "Proveedores de Salud" matching as
+		/// above.
 		/// </summary>
 		public async void LoadCategoriesAndState ()
 		{
@@ -308,10 +310,12 @@ namespace ZensaNex.CydeLio.App.Views
 
 
 			}
-			if (pickerCategories.Title == "Proveedores de Salud") {
-				pickerCategories.Title = "Salud y Belleza";
+			var categoria = pickerCategories.Title;
+			if (categoria == "Proveedores de Salud") {
+				categoria = "Salud y Belleza";
+				res = res.Where (x => x.subCategoria != "Estéticas" && x.subCategoria != "Spa" && x.subCategoria != "Wellness");
 			}
-			res = res.Where (x => x.categoria.Equals (pickerCategories.Title) && x.estado.Equals (pickerEstado.Title));
+			res = res.Where (x => x.categoria.Equals (categoria) && x.estado.Equals (pickerEstado.Title));
 			if (!(res.Any ())) {
 				msjError.IsVisible = true;
 				msjError.Text = "No se encontraron resultados";
@@ -523,6 +527,10 @@ namespace ZensaNex.CydeLio.App.Views
 				IsBusy = true;
 				MedicineFilterList prom = new MedicineFilterList ();
 				IEnumerable<Customer> res = await prom.getMedicineFilter ();
+				// A name typed while this fetch ran is searched by its own call, whose list this
+				// full list must not replace.
+				if (!string.IsNullOrWhiteSpace (searchBar.Text))
+					return;
 				foreach (var item in res) {
 
 					item.ImageRoute = "https://media.example/data/tmpuploads/logo_" + item.idEmpresa + ".jpg";
@@ -592,6 +600,8 @@ namespace ZensaNex.CydeLio.App.Views
 			var listSub = await subCategoria.getSubCategoria ();
 			var lists = listSub.ToList ();
 			pickerCategories.Title = picker.Items [selectedIndex];
+			// A specialty of the previous type is not kept for this one.
+			pickerSubCategories.SelectedIndex = -1;
 			// Provider-type names map to idCategoria values: 8, 9 and 10 for the three doctor
 			// types, and 11 for "Proveedores de Salud". Any other type leaves the specialty list
 			// unchanged.

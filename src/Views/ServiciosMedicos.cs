@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -95,7 +96,7 @@ namespace ZensaNex.CydeLio.App.Views
         async void TapGestureRecognizer_Tapped_Explorar(System.Object sender, System.EventArgs e)
         {
             
-            if (CheckInternetConnection())
+            if (await Task.Run(CheckInternetConnection))
             {
                 await Navigation.PushModalAsync(new RedPrestadoresSrviciosMedicos());
             }
@@ -107,7 +108,7 @@ namespace ZensaNex.CydeLio.App.Views
 
         async void TapGestureRecognizer_Tapped_Cerca(System.Object sender, System.EventArgs e)
         {
-            if (CheckInternetConnection())
+            if (await Task.Run(CheckInternetConnection))
             {
                 await Navigation.PushModalAsync(new ImHereMedicalServices());
             }
@@ -119,7 +120,7 @@ namespace ZensaNex.CydeLio.App.Views
 
         async void TapGestureRecognizer_Tapped_Informacion(System.Object sender, System.EventArgs e)
         {
-            if (CheckInternetConnection())
+            if (await Task.Run(CheckInternetConnection))
             {
                 await Navigation.PushModalAsync(new MedicalServicesInformation());
             }
@@ -142,9 +143,8 @@ namespace ZensaNex.CydeLio.App.Views
             {
                 HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(url);
                 request.Timeout = 10000;
-                // Synchronous and blocking: it is called from the tap handlers on the UI thread,
-                // so the page can freeze for up to the 10000 ms timeout (10 seconds) before
-                // navigating or alerting.
+                // Synchronous and blocking for up to the 10000 ms timeout (10 seconds), so the
+                // tap handlers run it on a worker thread, not on the UI thread.
                 WebResponse response = request.GetResponse();
                 // Closing releases the connection; without it, repeated taps could exhaust the
                 // pooled connections to this host.

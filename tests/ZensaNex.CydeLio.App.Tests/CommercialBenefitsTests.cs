@@ -1,3 +1,4 @@
+using System.Globalization;
 using Xunit;
 
 namespace ZensaNex.CydeLio.App.Tests
@@ -34,6 +35,13 @@ namespace ZensaNex.CydeLio.App.Tests
 
             Press("search:", "zapatería");
             Assert.Contains("No se encontraron resultados", Screen);
+
+            // A company opens again after coming back.
+            Press("search:", "aroma");
+            Press("row: Café Aroma");
+            Assert.Null(Phone.Do("back"));
+            Press("row: Café Aroma");
+            Assert.StartsWith("== PromotionsDetails ==", Screen);
         }
 
         [Fact]
@@ -67,7 +75,10 @@ namespace ZensaNex.CydeLio.App.Tests
             Assert.Contains("Domingo 8:00 - 20:00", Screen);
 
             Press("tap: instagram.png");
-            Assert.Contains("browser: https://instagram.example/cafearoma", Phone.Transcript);
+            Assert.Contains("browser: https://instagram.example/cafearoma\n", Phone.Transcript);
+            // A branch with a link of its own opens that one.
+            Press("tap: instagram.png", nth: 1);
+            Assert.Contains("browser: https://instagram.example/cafearomaviveros\n", Phone.Transcript);
 
             Press("row: Café Aroma Viveros");
             Assert.StartsWith("== MapsPromotionDetails ==", Screen);
@@ -77,6 +88,24 @@ namespace ZensaNex.CydeLio.App.Tests
             Assert.Null(Phone.Do("back"));
             Press("row: Café Aroma Viveros");
             Assert.StartsWith("== MapsPromotionDetails ==", Screen);
+        }
+
+        [Fact]
+        public void ABranchMapReadsItsCoordinatesWithACommaForDecimals()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("es-ES");
+            try
+            {
+                Explore("Ciudad de México", "Alimentos y Bebidas");
+                Press("row: Café Aroma");
+                Press("row: Café Aroma Viveros");
+                Assert.Contains("pin: Café Aroma -  (19,354, -99,175)", Screen);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]

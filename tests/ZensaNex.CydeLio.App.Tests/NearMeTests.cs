@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Xunit;
 
 namespace ZensaNex.CydeLio.App.Tests
@@ -56,6 +57,38 @@ namespace ZensaNex.CydeLio.App.Tests
             Assert.StartsWith("== ImHereDetails ==", Screen);
             Assert.Contains("40% de descuento en estudios de laboratorio.", Screen);
             Assert.Contains("Calle Córdoba 60, Roma Norte", Screen);
+        }
+
+        [Fact]
+        public void WithACommaForDecimalsEveryPinStillShowsItsDetails()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("es-ES");
+            try
+            {
+                Press("tap: Estoy Aquí");
+                Press("pin: La Cocina de Lupita");
+                Assert.Contains("15% de descuento en el total de tu consumo.", Screen);
+
+                Assert.Null(Phone.Do("back"));
+                Assert.Null(Phone.Do("back"));
+                Press("tap: Beneficios Comerciales");
+                Press("tap: Cerca de ti");
+                Press("pin: Cinemas Luna");
+                Assert.Contains("Boleto a precio de miércoles todos los días.", Screen);
+
+                Assert.Null(Phone.Do("back"));
+                Assert.Null(Phone.Do("back"));
+                Assert.Null(Phone.Do("back"));
+                Press("tap: Servicios Médicos");
+                Press("tap: Cerca de ti");
+                Press("pin: Laboratorio Clínico Vida");
+                Assert.Contains("40% de descuento en estudios de laboratorio.", Screen);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]

@@ -1,4 +1,3 @@
-using System.Globalization;
 using Xunit;
 
 namespace ZensaNex.CydeLio.App.Tests
@@ -93,19 +92,13 @@ namespace ZensaNex.CydeLio.App.Tests
         [Fact]
         public void ABranchMapReadsItsCoordinatesWithACommaForDecimals()
         {
-            var culture = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo("es-ES");
-            try
+            InCulture("es-ES", () =>
             {
                 Explore("Ciudad de México", "Alimentos y Bebidas");
                 Press("row: Café Aroma");
                 Press("row: Café Aroma Viveros");
                 Assert.Contains("pin: Café Aroma -  (19,354, -99,175)", Screen);
-            }
-            finally
-            {
-                CultureInfo.CurrentCulture = culture;
-            }
+            });
         }
 
         [Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using Xunit;
 
 namespace ZensaNex.CydeLio.App.Tests
@@ -62,9 +61,7 @@ namespace ZensaNex.CydeLio.App.Tests
         [Fact]
         public void WithACommaForDecimalsEveryPinStillShowsItsDetails()
         {
-            var culture = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo("es-ES");
-            try
+            InCulture("es-ES", () =>
             {
                 Press("tap: Estoy Aquí");
                 Press("pin: La Cocina de Lupita");
@@ -84,11 +81,7 @@ namespace ZensaNex.CydeLio.App.Tests
                 Press("tap: Cerca de ti");
                 Press("pin: Laboratorio Clínico Vida");
                 Assert.Contains("40% de descuento en estudios de laboratorio.", Screen);
-            }
-            finally
-            {
-                CultureInfo.CurrentCulture = culture;
-            }
+            });
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -43,6 +44,21 @@ namespace ZensaNex.CydeLio.App.Tests
             Press("entry:", email);
             Press("entry:", password, 1);
             Press("button: Entrar");
+        }
+
+        /// <summary>Runs steps with the phone set to culture, then sets the phone back.</summary>
+        protected static void InCulture(string culture, Action steps)
+        {
+            var previous = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo(culture);
+            try
+            {
+                steps();
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = previous;
+            }
         }
 
         protected void AssertNoCrash() => Assert.DoesNotContain("crash:", Phone.Transcript);

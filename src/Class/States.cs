@@ -54,10 +54,10 @@ namespace ZensaNex.CydeLio.App.Class
     {
         public static async Task<IEnumerable<T>> Get<T>(string url)
         {
-            var client = new HttpClient();
+            using var client = new HttpClient();
             client.DefaultRequestHeaders.Add("Accept", "application/json");
             client.DefaultRequestHeaders.Add("Connection", "close");
-            var response = await client.GetAsync(url);
+            using var response = await client.GetAsync(url);
 
             if (response.IsSuccessStatusCode)
             {

@@ -30,8 +30,8 @@ namespace ZensaNex.CydeLio.App.Class
 
         public async Task<IEnumerable<ModelViewSubCategorie>> getSubCategoria()
         {
-            var client = getClient();
-            var response = await client.GetAsync(URL);
+            using var client = getClient();
+            using var response = await client.GetAsync(URL);
             if (response.IsSuccessStatusCode)
             {
                 var responseContent = await response.Content.ReadAsStringAsync();

@@ -213,8 +213,8 @@ namespace ZensaNex.CydeLio.App.Class
 
         public async System.Threading.Tasks.Task<IEnumerable<PromotionsImage>> getUbications()
         {
-            System.Net.Http.HttpClient client = getClient();
-            var response = await client.GetAsync(URL);
+            using System.Net.Http.HttpClient client = getClient();
+            using var response = await client.GetAsync(URL);
 
             if (response.IsSuccessStatusCode)
             {
@@ -247,8 +247,8 @@ namespace ZensaNex.CydeLio.App.Class
 
         public async System.Threading.Tasks.Task<IEnumerable<Customer>> getUbications()
         {
-            System.Net.Http.HttpClient client = getClient();
-            var response = await client.GetAsync(URL);
+            using System.Net.Http.HttpClient client = getClient();
+            using var response = await client.GetAsync(URL);
 
             if (response.IsSuccessStatusCode)
             {
@@ -277,8 +277,8 @@ namespace ZensaNex.CydeLio.App.Class
 
         public async System.Threading.Tasks.Task<IEnumerable<Customer>> getUbications()
         {
-            System.Net.Http.HttpClient client = getClient();
-            var response = await client.GetAsync(URL);
+            using System.Net.Http.HttpClient client = getClient();
+            using var response = await client.GetAsync(URL);
 
             if (response.IsSuccessStatusCode)
             {
@@ -312,8 +312,8 @@ namespace ZensaNex.CydeLio.App.Class
 
         public async System.Threading.Tasks.Task<IEnumerable<Customer>> getMedicineFilter()
         {
-            System.Net.Http.HttpClient client = getClient();
-            var response = await client.GetAsync(URL);
+            using System.Net.Http.HttpClient client = getClient();
+            using var response = await client.GetAsync(URL);
 
             if (response.IsSuccessStatusCode)
             {
@@ -342,8 +342,8 @@ namespace ZensaNex.CydeLio.App.Class
 
         public async System.Threading.Tasks.Task<IEnumerable<Customer>> getMedicineFilter()
         {
-            System.Net.Http.HttpClient client = getClient();
-            var response = await client.GetAsync(URL);
+            using System.Net.Http.HttpClient client = getClient();
+            using var response = await client.GetAsync(URL);
 
             if (response.IsSuccessStatusCode)
             {
@@ -372,8 +372,8 @@ namespace ZensaNex.CydeLio.App.Class
 
         public async System.Threading.Tasks.Task<IEnumerable<Customer>> getMedicineFilter()
         {
-            System.Net.Http.HttpClient client = getClient();
-            var response = await client.GetAsync(URL);
+            using System.Net.Http.HttpClient client = getClient();
+            using var response = await client.GetAsync(URL);
 
             if (response.IsSuccessStatusCode)
             {
@@ -402,8 +402,8 @@ namespace ZensaNex.CydeLio.App.Class
 
         public async System.Threading.Tasks.Task<IEnumerable<Customer>> getMedicineFilter()
         {
-            System.Net.Http.HttpClient client = getClient();
-            var response = await client.GetAsync(URL);
+            using System.Net.Http.HttpClient client = getClient();
+            using var response = await client.GetAsync(URL);
 
             if (response.IsSuccessStatusCode)
             {
@@ -432,8 +432,8 @@ namespace ZensaNex.CydeLio.App.Class
 
         public async System.Threading.Tasks.Task<IEnumerable<Customer>> getMedicineFilter()
         {
-            System.Net.Http.HttpClient client = getClient();
-            var response = await client.GetAsync(URL);
+            using System.Net.Http.HttpClient client = getClient();
+            using var response = await client.GetAsync(URL);
 
             if (response.IsSuccessStatusCode)
             {
@@ -466,8 +466,8 @@ namespace ZensaNex.CydeLio.App.Class
 
         public async System.Threading.Tasks.Task<IEnumerable<Customer>> getFilters()
         {
-            System.Net.Http.HttpClient client = getClient();
-            var response = await client.GetAsync(URL);
+            using System.Net.Http.HttpClient client = getClient();
+            using var response = await client.GetAsync(URL);
 
             if (response.IsSuccessStatusCode)
             {
@@ -500,8 +500,8 @@ namespace ZensaNex.CydeLio.App.Class
 
         public async System.Threading.Tasks.Task<IEnumerable<Customer>> getFilters()
         {
-            System.Net.Http.HttpClient client = getClient();
-            var response = await client.GetAsync(URL);
+            using System.Net.Http.HttpClient client = getClient();
+            using var response = await client.GetAsync(URL);
 
             if (response.IsSuccessStatusCode)
             {
@@ -534,8 +534,8 @@ namespace ZensaNex.CydeLio.App.Class
 
         public async System.Threading.Tasks.Task<IEnumerable<Customer>> getUMedicines()
         {
-            System.Net.Http.HttpClient client = getClient();
-            var response = await client.GetAsync(URL);
+            using System.Net.Http.HttpClient client = getClient();
+            using var response = await client.GetAsync(URL);
 
             if (response.IsSuccessStatusCode)
             {
@@ -564,8 +564,8 @@ namespace ZensaNex.CydeLio.App.Class
 
         public async System.Threading.Tasks.Task<IEnumerable<Customer>> getUbications()
         {
-            System.Net.Http.HttpClient client = getClient();
-            var response = await client.GetAsync(URL);
+            using System.Net.Http.HttpClient client = getClient();
+            using var response = await client.GetAsync(URL);
 
             if (response.IsSuccessStatusCode)
             {
@@ -598,8 +598,8 @@ namespace ZensaNex.CydeLio.App.Class
         /// </summary>
         public async System.Threading.Tasks.Task<IEnumerable<Customer>> getUbicationsMedicalServices()
         {
-            System.Net.Http.HttpClient client = getClient();
-            var response = await client.GetAsync(URL);
+            using System.Net.Http.HttpClient client = getClient();
+            using var response = await client.GetAsync(URL);
 
             if (response.IsSuccessStatusCode)
             {

@@ -35,8 +35,8 @@ namespace ZensaNex.CydeLio.App.Services
 
         public async Task<IEnumerable<DiscountUbicationModel>> getAccountUbication()
         {
-            var cliente = getCliente();
-            var response = await cliente.GetAsync(URL);
+            using var cliente = getCliente();
+            using var response = await cliente.GetAsync(URL);
             if (response.IsSuccessStatusCode)
             {
                 var resultado = await response.Content.ReadAsStringAsync();
@@ -47,9 +47,9 @@ namespace ZensaNex.CydeLio.App.Services
 
         public async Task<IEnumerable<DiscountUbicationModel>> getAccountUbicationGPS(string latp, string longp)
         {
-            var cliente = getCliente();
+            using var cliente = getCliente();
             string parametersgps = "?latp=" + latp + "&longp=" + longp;
-            var response = await cliente.GetAsync(URL + parametersgps);
+            using var response = await cliente.GetAsync(URL + parametersgps);
             if (response.IsSuccessStatusCode)
             {
                 var resultado = await response.Content.ReadAsStringAsync();
@@ -61,8 +61,8 @@ namespace ZensaNex.CydeLio.App.Services
 
         public async Task<IEnumerable<Customer>> getAccountUbication2()
         {
-            var cliente = getCliente();
-            var response = await cliente.GetAsync(URL);
+            using var cliente = getCliente();
+            using var response = await cliente.GetAsync(URL);
             if (response.IsSuccessStatusCode)
             {
                 var resultado = await response.Content.ReadAsStringAsync();
@@ -74,10 +74,10 @@ namespace ZensaNex.CydeLio.App.Services
 
         public async Task<IEnumerable<MedicalScheduleModel>> getMedicalSchedules(string CompanyId, string State)
         {
-            var cliente = getCliente();
+            using var cliente = getCliente();
             string url2 = "https://club-portal.example/empresa/MedicalSchedule.php";
             string medicalParameters = "?CompanyId=" + CompanyId + "&State=" + State;
-            var response = await cliente.GetAsync(url2 + medicalParameters);
+            using var response = await cliente.GetAsync(url2 + medicalParameters);
             if (response.IsSuccessStatusCode)
             {
                 var resultado = await response.Content.ReadAsStringAsync();
@@ -89,10 +89,10 @@ namespace ZensaNex.CydeLio.App.Services
 
         public async Task<IEnumerable<PinModel>> getUbications(double latitud, double longitud) 
         {
-            var cliente = getCliente();
+            using var cliente = getCliente();
             string url2 = "https://club-portal.example/empresa/PromotionsDetails.php";
             string realTimeParamers = "?latitud=" + latitud.ToString(CultureInfo.InvariantCulture) + "&longitud=" + longitud.ToString(CultureInfo.InvariantCulture);
-            var response = await cliente.GetAsync(url2 + realTimeParamers);
+            using var response = await cliente.GetAsync(url2 + realTimeParamers);
             if (response.IsSuccessStatusCode)
             {
                 var resultado = await response.Content.ReadAsStringAsync();

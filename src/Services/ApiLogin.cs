@@ -37,9 +37,9 @@ namespace ZensaNex.CydeLio.App.Services
 
         public async Task<IEnumerable<LoginModel>> getLogin()
         {
-            var cliente = getCliente();
+            using var cliente = getCliente();
 
-            var response = await cliente.GetAsync(URL);
+            using var response = await cliente.GetAsync(URL);
 
             if (response.IsSuccessStatusCode)
             {

@@ -65,7 +65,7 @@ namespace ZensaNex.CydeLio.App.Services
             }
             catch (HttpRequestException e)
             {
-                NoLog();
+                Errors = new ErrorLog().NewLog("Error", e.Message);
                 Status = false;
                 // Reads the inner exception's message, so an HttpRequestException with no inner
                 // exception throws NullReferenceException out of this catch.
@@ -103,7 +103,7 @@ namespace ZensaNex.CydeLio.App.Services
             }
             catch (HttpRequestException e)
             {
-                NoLog();
+                Errors = new ErrorLog().NewLog("Error", e.Message);
                 Status = false;
                 var InnerException = e.InnerException.Message;
                 return false;

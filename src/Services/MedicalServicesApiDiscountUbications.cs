@@ -44,8 +44,8 @@ namespace ZensaNex.CydeLio.App.Services
 
         public async Task<IEnumerable<Customer>> getAccountUbication()
         {
-            var cliente = getCliente();
-            var response = await cliente.GetAsync(URL);
+            using var cliente = getCliente();
+            using var response = await cliente.GetAsync(URL);
             if (response.IsSuccessStatusCode)
             {
                 var resultado = await response.Content.ReadAsStringAsync();

@@ -32,8 +32,8 @@ namespace ZensaNex.CydeLio.App.Views
                 // IsBusy drives the indicator's visibility through the binding set in the
                 // constructor.
                 IsBusy = true;
-                Customer i = (Customer)((ListView)sender).SelectedItem;
-                await Navigation.PushModalAsync(new PomotionDetailServices(i));
+                Customer dentist = (Customer)((ListView)sender).SelectedItem;
+                await Navigation.PushModalAsync(new PomotionDetailServices(dentist));
                 ((ListView)sender).SelectedItem = null;
                 IsBusy = false;
             }
@@ -45,21 +45,19 @@ namespace ZensaNex.CydeLio.App.Views
             ApiCategoriesNetwork ApiCategoriesManager = new ApiCategoriesNetwork();
             MedicalState State = new MedicalState();
             var res = await api.getUbications();
-            var res2 = await ApiCategoriesManager.getCategories();
-            var res3 = await State.getMedicalState();
-            IEnumerable<ModelViewMedicalState> correspond;
-            correspond = res3;
+            var categories = await ApiCategoriesManager.getCategories();
+            IEnumerable<ModelViewMedicalState> states = await State.getMedicalState();
            // Only states of the "Médico Especialista" category feed the picker; the picker's
            // ItemDisplayBinding shows their estado field.
-           correspond = correspond.Where(x => x.categoria == "Médico Especialista");
+           states = states.Where(x => x.categoria == "Médico Especialista");
             // The state filter compares against pickerEstado.Title, which is empty at
             // construction, so the initial list holds only entries whose estado equals that title.
             // The filter is deferred and reads Title again each time res is enumerated.
             res = res.Where(x => x.categoria.Equals("Médico Especialista") && (x.subCategoria.Equals("Cirujano Dentista") && ((x.estado.Equals(pickerEstado.Title)))));
             res = res.OrderBy(x => x.nombreUbicacion);
-            List<ModelViewCategories> associateList1 = res2.ToList();
-            List<ModelViewMedicalState> associateList2 = correspond.ToList();
-            pickerEstado.ItemsSource = associateList2;
+            List<ModelViewCategories> categoryList = categories.ToList();
+            List<ModelViewMedicalState> stateList = states.ToList();
+            pickerEstado.ItemsSource = stateList;
             // Assigns logo URLs only for idEmpresa 0 through 392; an entry with a larger or
             // negative id keeps whatever ImageRoute it already had. Each pass re-runs the Where
             // over res, so this is 393 scans of the source.
@@ -67,13 +65,13 @@ namespace ZensaNex.CydeLio.App.Views
             {
                 // If res is deferred over a source that builds new objects on each enumeration,
                 // the ImageRoute set here would not reach the items the ListView later enumerates.
-                var bu = res.Where(x => x.idEmpresa.Equals(i));
-                foreach (var ins in bu)
+                var matches = res.Where(x => x.idEmpresa.Equals(i));
+                foreach (var item in matches)
                 {
-                    if (ins.idEmpresa.Equals(i))
+                    if (item.idEmpresa.Equals(i))
                     {
                         // Example: idEmpresa 17 gives ".../tmpuploads/logo_17.jpg".
-                        ins.ImageRoute = "https://media.example/data/tmpuploads/logo_" + i + ".jpg";
+                        item.ImageRoute = "https://media.example/data/tmpuploads/logo_" + i + ".jpg";
                     }
                 }
             }
@@ -88,8 +86,7 @@ namespace ZensaNex.CydeLio.App.Views
 
         public async void LoadState()
         {
-            Picker Picker = pickerEstado;
-            int selectedIndex = Picker.SelectedIndex;
+            int selectedIndex = pickerEstado.SelectedIndex;
             if (selectedIndex != -1)
             {
                 labelState.IsVisible = false;
@@ -97,35 +94,33 @@ namespace ZensaNex.CydeLio.App.Views
                 IsBusy = true;
                 // The selected state name is copied into Title because the Where below reads
                 // Title, not SelectedIndex.
-                pickerEstado.Title = Picker.Items[selectedIndex];
+                pickerEstado.Title = pickerEstado.Items[selectedIndex];
                 MedicineFilter api = new MedicineFilter();
                 MedicalState State = new MedicalState();
-                var res2 = await api.getMedicineFilter();
-                IEnumerable<ModelViewMedicalState> correspond;
-                var res3 = await State.getMedicalState();
-                correspond = res3;
+                var res = await api.getMedicineFilter();
+                IEnumerable<ModelViewMedicalState> states = await State.getMedicalState();
                 for (int i = 0; i <= 392; i++)
                 {
-                    var bu = res2.Where(x => x.idEmpresa.Equals(i));
-                    foreach (var ins in bu)
+                    var matches = res.Where(x => x.idEmpresa.Equals(i));
+                    foreach (var item in matches)
                     {
-                        if (ins.idEmpresa.Equals(i))
+                        if (item.idEmpresa.Equals(i))
                         {
-                            ins.ImageRoute = "https://media.example/data/tmpuploads/logo_" + i + ".jpg";
+                            item.ImageRoute = "https://media.example/data/tmpuploads/logo_" + i + ".jpg";
                         }
                     }
                 }
                 IsBusy = true;
                 // The query reads pickerEstado.Title, which is cleared to "" a few lines later, so
                 // it is run into a list here, while Title still holds the chosen state.
-                res2 = res2.Where(x => ((x.categoria == "Médico Especialista" && x.subCategoria.Equals("Cirujano Dentista")) && (x.estado.Equals(pickerEstado.Title))));
-                res2 = res2.OrderBy(x => x.nombreUbicacion).ToList();
-                if (!res2.Any())
+                res = res.Where(x => ((x.categoria == "Médico Especialista" && x.subCategoria.Equals("Cirujano Dentista")) && (x.estado.Equals(pickerEstado.Title))));
+                res = res.OrderBy(x => x.nombreUbicacion).ToList();
+                if (!res.Any())
                 {
                     msjError.IsVisible = true;
                     msjError.Text = "No se encontraron resultados";
                 }
-                listC.ItemsSource = res2;
+                listC.ItemsSource = res;
                 listC.IsVisible = true;
                 // Resetting SelectedIndex to -1 fires pickerEstado_SelectedIndexChanged, which
                 // hides labelState; it is shown again just after.
@@ -173,24 +168,22 @@ namespace ZensaNex.CydeLio.App.Views
                 ApiCategoriesNetwork ApiCategoriesManager = new ApiCategoriesNetwork();
                 MedicalState State = new MedicalState();
                 var res = await api.getUbications();
-                var res2 = await ApiCategoriesManager.getCategories();
-                var resT2 = await State.getMedicalState();
+                var categories = await ApiCategoriesManager.getCategories();
+                var states = await State.getMedicalState();
                 // A name typed while these fetches ran is searched by its own call, whose list
                 // this full list must not replace.
                 if (!string.IsNullOrWhiteSpace(searchBar.Text))
                     return;
-                IEnumerable<ModelViewMedicalState> correspond;
-                correspond = resT2;
-                List<ModelViewCategories> associateList1 = res2.ToList();
-                List<ModelViewMedicalState> associateList2 = correspond.ToList();
+                List<ModelViewCategories> categoryList = categories.ToList();
+                List<ModelViewMedicalState> stateList = states.ToList();
                 for (int i = 0; i <= 392; i++)
                 {
-                    var bu = res.Where(x => x.idEmpresa.Equals(i));
-                    foreach (var ins in bu)
+                    var matches = res.Where(x => x.idEmpresa.Equals(i));
+                    foreach (var item in matches)
                     {
-                        if (ins.idEmpresa.Equals(i))
+                        if (item.idEmpresa.Equals(i))
                         {
-                            ins.ImageRoute = "https://media.example/data/tmpuploads/logo_" + i + ".jpg";
+                            item.ImageRoute = "https://media.example/data/tmpuploads/logo_" + i + ".jpg";
                         }
                     }
                 }
@@ -207,20 +200,18 @@ namespace ZensaNex.CydeLio.App.Views
                 ApiCategoriesNetwork ApiCategoriesManager = new ApiCategoriesNetwork();
                 MedicalState State = new MedicalState();
                 var res = await api.getUbications();
-                var res2 = await ApiCategoriesManager.getCategories();
-                var resT2 = await State.getMedicalState();
-                IEnumerable<ModelViewMedicalState> correspond;
-                correspond = resT2;
-                List<ModelViewCategories> associateList1 = res2.ToList();
-                List<ModelViewMedicalState> associateList2 = correspond.ToList();
+                var categories = await ApiCategoriesManager.getCategories();
+                var states = await State.getMedicalState();
+                List<ModelViewCategories> categoryList = categories.ToList();
+                List<ModelViewMedicalState> stateList = states.ToList();
                 for (int i = 0; i <= 392; i++)
                 {
-                    var bu = res.Where(x => x.idEmpresa.Equals(i));
-                    foreach (var ins in bu)
+                    var matches = res.Where(x => x.idEmpresa.Equals(i));
+                    foreach (var item in matches)
                     {
-                        if (ins.idEmpresa.Equals(i))
+                        if (item.idEmpresa.Equals(i))
                         {
-                            ins.ImageRoute = "https://media.example/data/tmpuploads/logo_" + i + ".jpg";
+                            item.ImageRoute = "https://media.example/data/tmpuploads/logo_" + i + ".jpg";
                         }
                     }
                 }
@@ -266,8 +257,7 @@ namespace ZensaNex.CydeLio.App.Views
             arrow1.IsVisible = false;
             arrow2.IsVisible = true;
             listC.IsVisible = true;
-            Picker Picker = pickerEstado;
-            int selectedIndex = Picker.SelectedIndex;
+            int selectedIndex = pickerEstado.SelectedIndex;
             // With no state selected, the panel is hidden and the list shown without reloading it.
             if (selectedIndex != -1)
             {

@@ -76,16 +76,15 @@ namespace ZensaNex.CydeLio.App.Views
             IsBusy = true;
 
             var manager = new ManagerUbications();
-            var manager3 = new ApiCategories();
+            var apiCategories = new ApiCategories();
             var State = new StateProvider();
 
-            var res2 = await manager.getUbications() ?? Enumerable.Empty<Customer>();
-            var res3 = await manager3.getCategories();
-            var re7 = await State.getStateProvider();
-            IEnumerable<ModelViewStateProvider> re = re7;
-            List<ModelViewCategories> resultSubcategory = res3.ToList();
+            var ubications = await manager.getUbications() ?? Enumerable.Empty<Customer>();
+            var categories = await apiCategories.getCategories();
+            IEnumerable<ModelViewStateProvider> states = await State.getStateProvider();
+            List<ModelViewCategories> resultCategories = categories.ToList();
 
-            foreach (var item in res2)
+            foreach (var item in ubications)
             {
                 // A logo URL is built from the business id. For example, idEmpresa 25 gives
                 // ".../logo_25.jpg".
@@ -94,10 +93,10 @@ namespace ZensaNex.CydeLio.App.Views
 
             // A null location result was replaced by an empty one above, so the pickers are
             // always populated.
-            if (res2 != null)
+            if (ubications != null)
             {
-                pickerCategories.ItemsSource = resultSubcategory;
-                pickerEstado.ItemsSource = re.ToList();
+                pickerCategories.ItemsSource = resultCategories;
+                pickerEstado.ItemsSource = states.ToList();
             }
             IsBusy = false;
         }
@@ -108,16 +107,16 @@ namespace ZensaNex.CydeLio.App.Views
             IsBusy = true;
 
             var manager = new ManagerUbications();
-            var res2 = await manager.getUbications() ?? Enumerable.Empty<Customer>();
-            foreach (var item in res2)
+            var ubications = await manager.getUbications() ?? Enumerable.Empty<Customer>();
+            foreach (var item in ubications)
             {
                 item.ImageRoute = "https://benefits-portal.example/data/tmpuploads/logo_" + item.idEmpresa + ".jpg";
             }
-            if (res2 != null)
+            if (ubications != null)
             {
                 // The full list is sorted by nombreUbicacion, while the filtered loaders keep the
                 // service order.
-                listC.ItemsSource = res2.OrderBy(x => x.nombreUbicacion);
+                listC.ItemsSource = ubications.OrderBy(x => x.nombreUbicacion);
                 listC.IsVisible = true;
             }
             IsBusy = false;
@@ -126,52 +125,50 @@ namespace ZensaNex.CydeLio.App.Views
 
         public async void LoadSubCategories()
         {
-            Picker headerPicker = (Picker)pickerSubCategories;
-            int selectedIndexPicker = headerPicker.SelectedIndex;
-            Picker headerPicker2 = (Picker)pickerCategories;
-            int selectedIndexPicker2 = headerPicker2.SelectedIndex;
+            int selectedIndexSubCategories = pickerSubCategories.SelectedIndex;
+            int selectedIndexCategories = pickerCategories.SelectedIndex;
 
             // Both a subcategory and a category must be selected. Otherwise this method does
             // nothing and the busy state is untouched.
-            if (selectedIndexPicker != -1 && selectedIndexPicker2 != -1 )
+            if (selectedIndexSubCategories != -1 && selectedIndexCategories != -1 )
             {
 
                 listC.IsVisible = false;
                 IsBusy = true;
 
-                pickerSubCategories.Title = headerPicker.Items[selectedIndexPicker];
+                pickerSubCategories.Title = pickerSubCategories.Items[selectedIndexSubCategories];
                 var manager = new ManagerUbications();
 
-                var manager3 = new ApiCategories();
+                var apiCategories = new ApiCategories();
                 var State = new State();
 
-                var res2 = await manager.getUbications() ?? Enumerable.Empty<Customer>();
-                var res3 = await manager3.getCategories();
-                var res6 = await State.getState();
+                var ubications = await manager.getUbications() ?? Enumerable.Empty<Customer>();
+                var categories = await apiCategories.getCategories();
+                var states = await State.getState();
 
-                List<ModelViewCategories> resultSubcategory = res3.ToList();
-                List<ModelViewState> resultState = res6.ToList();
+                List<ModelViewCategories> resultCategories = categories.ToList();
+                List<ModelViewState> resultState = states.ToList();
 
 
-                foreach (var item in res2)
+                foreach (var item in ubications)
                 {
                     item.ImageRoute = "https://benefits-portal.example/data/tmpuploads/logo_" + item.idEmpresa + ".jpg";
                 }
 
                 // Matching on subcategory uses exact, case-sensitive string equality against the
                 // picker title.
-                res2 = res2.Where(x => x.subCategoria.Equals(pickerSubCategories.Title));
+                ubications = ubications.Where(x => x.subCategoria.Equals(pickerSubCategories.Title));
 
                 // On an empty result the message is shown, but the empty sequence is still bound
                 // and the list made visible.
-                if(!res2.Any()){
+                if(!ubications.Any()){
 
                     msjError.IsVisible = true;
                     msjError.Text = "No se encontraron resultados";
 
                 }
 
-                listC.ItemsSource = res2;
+                listC.ItemsSource = ubications;
                 listC.IsVisible = true;
                 IsBusy = false;
             }
@@ -180,12 +177,10 @@ namespace ZensaNex.CydeLio.App.Views
 
         public async void LoadCategoriesAndState() {
 
-            Picker headerPicker = (Picker)pickerCategories;
-            int selectedIndexPicker = headerPicker.SelectedIndex;
-            Picker headerPicker2 = (Picker)pickerEstado;
-            int selectedIndexPicker2 = headerPicker2.SelectedIndex;
+            int selectedIndexCategories = pickerCategories.SelectedIndex;
+            int selectedIndexEstado = pickerEstado.SelectedIndex;
 
-            if (selectedIndexPicker != -1 && selectedIndexPicker2 != -1)
+            if (selectedIndexCategories != -1 && selectedIndexEstado != -1)
             {
                 labelState.IsVisible = false;
                 listC.IsVisible = false;
@@ -193,23 +188,23 @@ namespace ZensaNex.CydeLio.App.Views
 
                 // Every filter below compares against the picker Title, not the selected item. The
                 // titles must be copied from Items[SelectedIndex] before the Where runs.
-                pickerCategories.Title = headerPicker.Items[selectedIndexPicker];
-                pickerEstado.Title = headerPicker2.Items[selectedIndexPicker2];
+                pickerCategories.Title = pickerCategories.Items[selectedIndexCategories];
+                pickerEstado.Title = pickerEstado.Items[selectedIndexEstado];
 
                 var manager = new ManagerUbicationsFilters();
-                var res2 = await manager.getFilters();
+                var ubications = await manager.getFilters();
 
-                foreach (var item in res2)
+                foreach (var item in ubications)
                 {
                     item.ImageRoute = "https://benefits-portal.example/data/tmpuploads/logo_" + item.idEmpresa + ".jpg";
                 }
 
                 // Where is deferred, so the lambda reads the picker titles when the list
-                // enumerates res2, not here. Changing a title after this point changes what the
+                // enumerates ubications, not here. Changing a title after this point changes what the
                 // list shows.
-                res2 = res2.Where(x => x.categoria.Equals(pickerCategories.Title) && x.estado.Equals(pickerEstado.Title));
+                ubications = ubications.Where(x => x.categoria.Equals(pickerCategories.Title) && x.estado.Equals(pickerEstado.Title));
 
-                if (!res2.Any())
+                if (!ubications.Any())
                 {
 
                     msjError.IsVisible = true;
@@ -217,7 +212,7 @@ namespace ZensaNex.CydeLio.App.Views
 
                 }
 
-                listC.ItemsSource = res2;
+                listC.ItemsSource = ubications;
                 listC.IsVisible = true;
                 IsBusy = false;
 
@@ -227,42 +222,39 @@ namespace ZensaNex.CydeLio.App.Views
 
         public async void LoadCategoriesStateAndSubCategories()
         {
-            Picker headerPicker = (Picker)pickerCategories;
-            int selectedIndexPicker = headerPicker.SelectedIndex;
-            Picker headerPicker2 = (Picker)pickerEstado;
-            int selectedIndexPicker2 = headerPicker2.SelectedIndex;
-            Picker headerPicker3 = (Picker)pickerSubCategories;
-            int selectedIndexPicker3 = headerPicker3.SelectedIndex;
+            int selectedIndexCategories = pickerCategories.SelectedIndex;
+            int selectedIndexEstado = pickerEstado.SelectedIndex;
+            int selectedIndexSubCategories = pickerSubCategories.SelectedIndex;
 
-            if (selectedIndexPicker != -1 && selectedIndexPicker2 != -1 && selectedIndexPicker3 != -1)
+            if (selectedIndexCategories != -1 && selectedIndexEstado != -1 && selectedIndexSubCategories != -1)
             {
                 labelState.IsVisible = false;
                 listC.IsVisible = false;
                 IsBusy = true;
 
-                pickerCategories.Title = headerPicker.Items[selectedIndexPicker];
-                pickerEstado.Title = headerPicker2.Items[selectedIndexPicker2];
-                pickerSubCategories.Title = headerPicker3.Items[selectedIndexPicker3];
+                pickerCategories.Title = pickerCategories.Items[selectedIndexCategories];
+                pickerEstado.Title = pickerEstado.Items[selectedIndexEstado];
+                pickerSubCategories.Title = pickerSubCategories.Items[selectedIndexSubCategories];
 
                 var manager = new ManagerUbicationsFilters();
-                var manager3 = new ApiCategories();
+                var apiCategories = new ApiCategories();
                 var State = new State();
 
-                var res2 = await manager.getFilters();
-                var res3 = await manager3.getCategories();
-                var res7 = await State.getState();
+                var ubications = await manager.getFilters();
+                var categories = await apiCategories.getCategories();
+                var states = await State.getState();
 
-                List<ModelViewCategories> resultSubcategory = res3.ToList();
-                List<ModelViewState> resultState = res7.ToList();
+                List<ModelViewCategories> resultCategories = categories.ToList();
+                List<ModelViewState> resultState = states.ToList();
 
-                foreach (var item in res2)
+                foreach (var item in ubications)
                 {
                     item.ImageRoute = "https://benefits-portal.example/data/tmpuploads/logo_" + item.idEmpresa + ".jpg";
                 }
 
-                res2 = res2.Where(x => x.categoria.Equals(pickerCategories.Title) && x.estado.Equals(pickerEstado.Title) && x.subCategoria.Equals(pickerSubCategories.Title));
+                ubications = ubications.Where(x => x.categoria.Equals(pickerCategories.Title) && x.estado.Equals(pickerEstado.Title) && x.subCategoria.Equals(pickerSubCategories.Title));
 
-                if (!res2.Any())
+                if (!ubications.Any())
                 {
 
                     msjError.IsVisible = true;
@@ -270,7 +262,7 @@ namespace ZensaNex.CydeLio.App.Views
 
                 }
 
-                listC.ItemsSource = res2;
+                listC.ItemsSource = ubications;
                 listC.IsVisible = true;
                 IsBusy = false;
 
@@ -280,27 +272,26 @@ namespace ZensaNex.CydeLio.App.Views
 
         public async void LoadCategories()
         {
-            Picker headerPicker = (Picker)pickerCategories;
-            int selectedIndexPicker = headerPicker.SelectedIndex;
+            int selectedIndexCategories = pickerCategories.SelectedIndex;
 
             // Nothing happens unless a category is selected.
-            if (selectedIndexPicker != -1) {
+            if (selectedIndexCategories != -1) {
                 listC.IsVisible = false;
                 IsBusy = true;
 
-                pickerCategories.Title = headerPicker.Items[selectedIndexPicker];
+                pickerCategories.Title = pickerCategories.Items[selectedIndexCategories];
 
                 var manager = new ManagerUbications();
-                var res2 = await manager.getUbications() ?? Enumerable.Empty<Customer>();
+                var ubications = await manager.getUbications() ?? Enumerable.Empty<Customer>();
 
-                foreach (var item in res2)
+                foreach (var item in ubications)
                 {
                     item.ImageRoute = "https://benefits-portal.example/data/tmpuploads/logo_" + item.idEmpresa + ".jpg";
                 }
 
-                res2 = res2.Where(x => x.categoria.Equals(pickerCategories.Title));
+                ubications = ubications.Where(x => x.categoria.Equals(pickerCategories.Title));
 
-                if (!res2.Any())
+                if (!ubications.Any())
                 {
 
                     msjError.IsVisible = true;
@@ -308,7 +299,7 @@ namespace ZensaNex.CydeLio.App.Views
 
                 }
 
-                listC.ItemsSource = res2;
+                listC.ItemsSource = ubications;
                 listC.IsVisible = true;
                 IsBusy = false;
             }
@@ -319,29 +310,28 @@ namespace ZensaNex.CydeLio.App.Views
         public async void ProvidersLoadState()
         {
 
-            Picker headerPicker = (Picker)pickerEstado;
-            int selectedIndexPicker = headerPicker.SelectedIndex;
+            int selectedIndexEstado = pickerEstado.SelectedIndex;
 
             // Nothing happens unless a state is selected.
-            if (selectedIndexPicker != -1) {
+            if (selectedIndexEstado != -1) {
                 labelState.IsVisible = false;
                 listC.IsVisible = false;
                 IsBusy = true;
 
-                pickerEstado.Title = headerPicker.Items[selectedIndexPicker];
+                pickerEstado.Title = pickerEstado.Items[selectedIndexEstado];
 
                 // Results come from the state-specific filter service rather than the general one.
                 var manager = new ManagerUbicationsStateFilters();
-                var res2 = await manager.getFilters();
+                var ubications = await manager.getFilters();
 
-                foreach (var item in res2)
+                foreach (var item in ubications)
                 {
                     item.ImageRoute = "https://benefits-portal.example/data/tmpuploads/logo_" + item.idEmpresa + ".jpg";
                 }
 
-                res2 = res2.Where(x => x.estado.Equals(pickerEstado.Title));
+                ubications = ubications.Where(x => x.estado.Equals(pickerEstado.Title));
 
-                if (!res2.Any())
+                if (!ubications.Any())
                 {
 
                     msjError.IsVisible = true;
@@ -349,7 +339,7 @@ namespace ZensaNex.CydeLio.App.Views
 
                 }
 
-                listC.ItemsSource = res2;
+                listC.ItemsSource = ubications;
                 listC.IsVisible = true;
                 IsBusy = false;
             }
@@ -379,8 +369,8 @@ namespace ZensaNex.CydeLio.App.Views
             if (selectedIndex != -1)
             {
                 SubCategoria Subcategoria = new SubCategoria();
-                var res4 = await Subcategoria.getSubCategoria();
-                List<ModelViewSubCategorie> resultSubcategory = res4.ToList();
+                var subCategories = await Subcategoria.getSubCategoria();
+                List<ModelViewSubCategorie> resultSubcategory = subCategories.ToList();
 
                 pickerCategories.Title = headerPicker.Items[selectedIndex];
                 // The ids map name to idCategoria: 1 to 7 in order, then 11 to 14. The ids 8 to 10
@@ -492,7 +482,7 @@ namespace ZensaNex.CydeLio.App.Views
                     IsBusy = true;
 
                     var manager = new ManagerUbications();
-                    var res2 = await manager.getUbications() ?? Enumerable.Empty<Customer>();
+                    var ubications = await manager.getUbications() ?? Enumerable.Empty<Customer>();
 
                     // A name typed while this fetch ran is searched by its own call, whose list
                     // this full list must not replace.
@@ -503,13 +493,11 @@ namespace ZensaNex.CydeLio.App.Views
                     // that range keeps whatever ImageRoute it had.
                     for (int i = 0; i <= 392; i++) {
 
-                        var res3 = res2.Where(x => x.idEmpresa.Equals(i));
+                        var matches = ubications.Where(x => x.idEmpresa.Equals(i));
 
-                        foreach (var item in res3) {
+                        foreach (var item in matches) {
 
-                            int id = item.idEmpresa;
-
-                            if (id.Equals(i)){
+                            if (item.idEmpresa.Equals(i)){
 
                                 item.ImageRoute = "https://benefits-portal.example/data/tmpuploads/logo_" + i + ".jpg";
 
@@ -517,14 +505,14 @@ namespace ZensaNex.CydeLio.App.Views
                         }  
                     }  
 
-                    if (!res2.Any()){
+                    if (!ubications.Any()){
 
                         msjError.IsVisible = true;
                         msjError.Text = "No se encontraron resultados";
 
                     } 
 
-                    listC.ItemsSource = res2;
+                    listC.ItemsSource = ubications;
 
                     IsBusy = false;
 
@@ -536,9 +524,9 @@ namespace ZensaNex.CydeLio.App.Views
                     IsBusy = true;
 
                     var manager = new ManagerUbications();
-                    var res2 = await manager.getUbications() ?? Enumerable.Empty<Customer>();
+                    var ubications = await manager.getUbications() ?? Enumerable.Empty<Customer>();
 
-                    foreach (var item in res2)
+                    foreach (var item in ubications)
                     {
                         item.ImageRoute = "https://benefits-portal.example/data/tmpuploads/logo_" + item.idEmpresa + ".jpg";
                     }
@@ -546,10 +534,10 @@ namespace ZensaNex.CydeLio.App.Views
                     msjError.IsVisible = false;
                     // The search term comes from searchBar.Text, not e.NewTextValue. Both sides
                     // are lowered, so "cafe" matches "Café Centro" only if the accents agree.
-                    res2 = res2.Where(x => x.nombreComercial.ToLower().Contains(searchBar.Text.ToLower()));
+                    ubications = ubications.Where(x => x.nombreComercial.ToLower().Contains(searchBar.Text.ToLower()));
 
                     
-                    if (!res2.Any())
+                    if (!ubications.Any())
                     {
 
                         msjError.IsVisible = true;
@@ -557,7 +545,7 @@ namespace ZensaNex.CydeLio.App.Views
 
                     }
 
-                    listC.ItemsSource = res2;
+                    listC.ItemsSource = ubications;
 
                     IsBusy = false;
                 }
@@ -571,14 +559,10 @@ namespace ZensaNex.CydeLio.App.Views
 
         public async void LoadCategoriesSubMunicipalityAndState(){
 
-            Picker headerPicker0 = (Picker)pickerCategories;
-            int selectedIndexPicker0 = headerPicker0.SelectedIndex;
-            Picker headerPicker = (Picker)pickerEstado;
-            int selectedIndexPicker = headerPicker.SelectedIndex;
-            Picker headerPicker1 = (Picker)pickerSubCategories;
-            int selectedIndexPicker1 = headerPicker1.SelectedIndex;
-            Picker headerPicker2 = (Picker)pickerMunicipality;
-            int selectedIndexPicker2 = headerPicker2.SelectedIndex;
+            int selectedIndexCategories = pickerCategories.SelectedIndex;
+            int selectedIndexEstado = pickerEstado.SelectedIndex;
+            int selectedIndexSubCategories = pickerSubCategories.SelectedIndex;
+            int selectedIndexMunicipality = pickerMunicipality.SelectedIndex;
            
             labelState.IsVisible = false;
             listC.IsVisible = false;
@@ -587,28 +571,28 @@ namespace ZensaNex.CydeLio.App.Views
 
             // No -1 checks are made here. The dispatcher only calls this when all four pickers
             // have a selection.
-            pickerCategories.Title = headerPicker0.Items[selectedIndexPicker0];
-            pickerEstado.Title = headerPicker.Items[selectedIndexPicker];
-            pickerSubCategories.Title = headerPicker1.Items[selectedIndexPicker1];
-            pickerMunicipality.Title = headerPicker2.Items[selectedIndexPicker2];
+            pickerCategories.Title = pickerCategories.Items[selectedIndexCategories];
+            pickerEstado.Title = pickerEstado.Items[selectedIndexEstado];
+            pickerSubCategories.Title = pickerSubCategories.Items[selectedIndexSubCategories];
+            pickerMunicipality.Title = pickerMunicipality.Items[selectedIndexMunicipality];
 
             var manager = new ManagerUbicationsFilters();
-            var res7 = await manager.getFilters();
+            var ubications = await manager.getFilters();
 
-            foreach (var item in res7)
+            foreach (var item in ubications)
             {
                 item.ImageRoute = "https://benefits-portal.example/data/tmpuploads/logo_" + item.idEmpresa + ".jpg";
             }
 
             // Rows are matched on state exactly, and on subcategory and municipality ignoring
             // case. The category selection only sets the picker title.
-            res7 = res7.Where(x => x.estado.Equals(pickerEstado.Title) && x.subCategoria.ToLower().Equals(pickerSubCategories.Title.ToLower()) && x.municipio.ToLower().Equals(pickerMunicipality.Title.ToLower()));
+            ubications = ubications.Where(x => x.estado.Equals(pickerEstado.Title) && x.subCategoria.ToLower().Equals(pickerSubCategories.Title.ToLower()) && x.municipio.ToLower().Equals(pickerMunicipality.Title.ToLower()));
             
             // The busy flag drops before the result check. On an empty result the list stays
             // hidden and keeps its previous items.
             IsBusy = false;
 
-            if (!res7.Any())
+            if (!ubications.Any())
             {
 
                 msjError.IsVisible = true;
@@ -617,7 +601,7 @@ namespace ZensaNex.CydeLio.App.Views
             }
             else {
 
-                listC.ItemsSource = res7;
+                listC.ItemsSource = ubications;
                 listC.IsVisible = true;
                 IsBusy = false;
 
@@ -627,12 +611,9 @@ namespace ZensaNex.CydeLio.App.Views
 
         public async void LoadCategoriesMunicipalityAndState()
         {
-            Picker headerPicker = (Picker)pickerMunicipality;
-            int selectedIndexPicker = headerPicker.SelectedIndex;
-            Picker headerPicker1 = (Picker)pickerCategories;
-            int selectedIndexPicker1 = headerPicker1.SelectedIndex;
-            Picker headerPicker2 = (Picker)pickerEstado;
-            int selectedIndexPicker2 = headerPicker2.SelectedIndex;
+            int selectedIndexMunicipality = pickerMunicipality.SelectedIndex;
+            int selectedIndexCategories = pickerCategories.SelectedIndex;
+            int selectedIndexEstado = pickerEstado.SelectedIndex;
 
             labelState.IsVisible = false;
             listC.IsVisible = false;
@@ -641,22 +622,22 @@ namespace ZensaNex.CydeLio.App.Views
 
             // This relies on the dispatcher having checked that municipality, category and state
             // are all selected.
-            pickerMunicipality.Title = headerPicker.Items[selectedIndexPicker];
-            pickerCategories.Title = headerPicker1.Items[selectedIndexPicker1];
-            pickerEstado.Title = headerPicker2.Items[selectedIndexPicker2];
+            pickerMunicipality.Title = pickerMunicipality.Items[selectedIndexMunicipality];
+            pickerCategories.Title = pickerCategories.Items[selectedIndexCategories];
+            pickerEstado.Title = pickerEstado.Items[selectedIndexEstado];
 
 
             var manager = new ManagerUbicationsFilters();
-            var res7 = await manager.getFilters();
+            var ubications = await manager.getFilters();
 
-            foreach (var item in res7)
+            foreach (var item in ubications)
             {
                 item.ImageRoute = "https://benefits-portal.example/data/tmpuploads/logo_" + item.idEmpresa + ".jpg";
             }
 
-            res7 = res7.Where(x => x.categoria.Equals(pickerCategories.Title) && x.estado.Equals(pickerEstado.Title) && x.municipio.ToLower().Equals(pickerMunicipality.Title.ToLower()));
+            ubications = ubications.Where(x => x.categoria.Equals(pickerCategories.Title) && x.estado.Equals(pickerEstado.Title) && x.municipio.ToLower().Equals(pickerMunicipality.Title.ToLower()));
 
-            if (!res7.Any())
+            if (!ubications.Any())
             {
 
                 msjError.IsVisible = true;
@@ -664,41 +645,39 @@ namespace ZensaNex.CydeLio.App.Views
 
             }
 
-            listC.ItemsSource = res7;
+            listC.ItemsSource = ubications;
             listC.IsVisible = true;
             IsBusy = false;
         }
 
         public async void LoadMunicipalityAndState() {
 
-            Picker headerPicker = (Picker)pickerMunicipality;
-            int selectedIndexPicker = headerPicker.SelectedIndex;
-            Picker headerPicker2 = (Picker)pickerEstado;
-            int selectedIndexPicker2 = headerPicker2.SelectedIndex;
+            int selectedIndexMunicipality = pickerMunicipality.SelectedIndex;
+            int selectedIndexEstado = pickerEstado.SelectedIndex;
 
             // This relies on the dispatcher having checked that both the municipality and state
             // pickers have a selection.
-            pickerMunicipality.Title = headerPicker.Items[selectedIndexPicker];
-            pickerEstado.Title = headerPicker2.Items[selectedIndexPicker2];
+            pickerMunicipality.Title = pickerMunicipality.Items[selectedIndexMunicipality];
+            pickerEstado.Title = pickerEstado.Items[selectedIndexEstado];
 
             listC.IsVisible = false;
             IsBusy = true;
 
             var manager = new ManagerUbicationsFilters();
-            var res2 = await manager.getFilters();
+            var ubications = await manager.getFilters();
 
-            foreach (var item in res2)
+            foreach (var item in ubications)
             {
                 item.ImageRoute = "https://benefits-portal.example/data/tmpuploads/logo_" + item.idEmpresa + ".jpg";
             }
 
             // Unlike the other municipality filters, == here is case-sensitive. The names must
             // match the stored values exactly.
-            res2 = res2.Where(x => x.estado == pickerEstado.Title && x.municipio == pickerMunicipality.Title);
+            ubications = ubications.Where(x => x.estado == pickerEstado.Title && x.municipio == pickerMunicipality.Title);
 
             // Only a non-empty result replaces the list, so an empty search leaves the list hidden
             // behind the message.
-            if (!res2.Any())
+            if (!ubications.Any())
             {
 
                 msjError.IsVisible = true;
@@ -707,7 +686,7 @@ namespace ZensaNex.CydeLio.App.Views
             }
             else {
 
-                listC.ItemsSource = res2;
+                listC.ItemsSource = ubications;
                 listC.IsVisible = true;
 
             }
@@ -753,13 +732,12 @@ namespace ZensaNex.CydeLio.App.Views
             labelState.IsVisible = false;
 
             var Municipality = new Municipality();
-            IEnumerable<ModelViewMunicipality> res = await Municipality.getMunicipality();
-            Picker headerPicker = (Picker)pickerEstado;
-            int selectedIndex = headerPicker.SelectedIndex;
+            IEnumerable<ModelViewMunicipality> municipalities = await Municipality.getMunicipality();
+            int selectedIndex = pickerEstado.SelectedIndex;
             // SelectedIndex is used as an index with no -1 guard. A reset of the picker's
             // selection would make Items[-1] throw here.
-            pickerEstado.Title = headerPicker.Items[selectedIndex];
-            List<ModelViewMunicipality> resultMunicipality = res.Where(x => x.estado.ToLower().Equals(pickerEstado.Title.ToLower())).ToList();
+            pickerEstado.Title = pickerEstado.Items[selectedIndex];
+            List<ModelViewMunicipality> resultMunicipality = municipalities.Where(x => x.estado.ToLower().Equals(pickerEstado.Title.ToLower())).ToList();
             pickerMunicipality.ItemsSource = resultMunicipality;
             labelMunicipality.IsVisible = true;
             pickerMunicipality.Title = "";
@@ -783,65 +761,61 @@ namespace ZensaNex.CydeLio.App.Views
             arrow2.IsVisible = true;
             listC.IsVisible = true;
 
-            Picker headerPickerEstado = (Picker)pickerEstado;
-            int selectedIndexEstado = headerPickerEstado.SelectedIndex;
-            Picker headerPickerMunicipality = (Picker)pickerMunicipality;
-            int selectedIndexMunicipality = headerPickerMunicipality.SelectedIndex;
-            Picker headerPicker1 = (Picker)pickerCategories;
-            int selectedIndexPicker1 = headerPicker1.SelectedIndex;
-            Picker headerPickerSubCategories = (Picker)pickerSubCategories;
-            int selectedIndexSubCategories = headerPickerSubCategories.SelectedIndex;
+            int selectedIndexEstado = pickerEstado.SelectedIndex;
+            int selectedIndexMunicipality = pickerMunicipality.SelectedIndex;
+            int selectedIndexCategories = pickerCategories.SelectedIndex;
+            int selectedIndexSubCategories = pickerSubCategories.SelectedIndex;
 
             // Category, state and subcategory are selected, with no municipality.
-            if (selectedIndexEstado != -1 && selectedIndexSubCategories != -1 && selectedIndexPicker1 != -1 && selectedIndexMunicipality.Equals(-1))
+            if (selectedIndexEstado != -1 && selectedIndexSubCategories != -1 && selectedIndexCategories != -1 && selectedIndexMunicipality.Equals(-1))
             {
                 LoadCategoriesStateAndSubCategories();
             }
 
             // All four pickers are selected.
-            if (selectedIndexEstado != -1 && selectedIndexSubCategories != -1 && selectedIndexPicker1 != -1 && selectedIndexMunicipality != -1)
+            if (selectedIndexEstado != -1 && selectedIndexSubCategories != -1 && selectedIndexCategories != -1 && selectedIndexMunicipality != -1)
             {
                 LoadCategoriesSubMunicipalityAndState();
             }
 
             // Category and state only.
-            if (selectedIndexEstado != -1 && selectedIndexPicker1 != -1 && selectedIndexSubCategories.Equals(-1) && selectedIndexMunicipality.Equals(-1))
+            if (selectedIndexEstado != -1 && selectedIndexCategories != -1 && selectedIndexSubCategories.Equals(-1) && selectedIndexMunicipality.Equals(-1))
             {
                 LoadCategoriesAndState();
             }
 
             // Category, state and municipality, with no subcategory.
-            if (selectedIndexEstado != -1 && selectedIndexPicker1 != -1 && selectedIndexMunicipality != -1 && selectedIndexSubCategories.Equals(-1))
+            if (selectedIndexEstado != -1 && selectedIndexCategories != -1 && selectedIndexMunicipality != -1 && selectedIndexSubCategories.Equals(-1))
             {
                 LoadCategoriesMunicipalityAndState();
             }
             // Category and subcategory only, with no location.
-            if (selectedIndexSubCategories != -1 && selectedIndexPicker1 != -1 && selectedIndexEstado.Equals(-1) && selectedIndexMunicipality.Equals(-1))
+            if (selectedIndexSubCategories != -1 && selectedIndexCategories != -1 && selectedIndexEstado.Equals(-1) && selectedIndexMunicipality.Equals(-1))
             {
                 LoadSubCategories();
             }
 
             // Category only.
-            if (selectedIndexSubCategories.Equals(-1) && selectedIndexPicker1 != -1 && selectedIndexEstado.Equals(-1) && selectedIndexMunicipality.Equals(-1))
+            if (selectedIndexSubCategories.Equals(-1) && selectedIndexCategories != -1 && selectedIndexEstado.Equals(-1) && selectedIndexMunicipality.Equals(-1))
             {
                 LoadCategories();
             }
 
             // State only.
-            if (selectedIndexSubCategories.Equals(-1) && selectedIndexPicker1.Equals(-1) && selectedIndexEstado != -1 && selectedIndexMunicipality.Equals(-1))
+            if (selectedIndexSubCategories.Equals(-1) && selectedIndexCategories.Equals(-1) && selectedIndexEstado != -1 && selectedIndexMunicipality.Equals(-1))
             {
                 ProvidersLoadState();
 
             }
 
             // Nothing is selected, so the full list is loaded, sorted by name.
-            if (selectedIndexSubCategories.Equals(-1) && selectedIndexPicker1.Equals(-1) && selectedIndexEstado.Equals(-1) && selectedIndexMunicipality.Equals(-1))
+            if (selectedIndexSubCategories.Equals(-1) && selectedIndexCategories.Equals(-1) && selectedIndexEstado.Equals(-1) && selectedIndexMunicipality.Equals(-1))
             {
                 LoadList();
             }
 
             // State and municipality, with no category.
-            if (selectedIndexSubCategories.Equals(-1) && selectedIndexPicker1.Equals(-1) && selectedIndexEstado != -1 && selectedIndexMunicipality != -1)
+            if (selectedIndexSubCategories.Equals(-1) && selectedIndexCategories.Equals(-1) && selectedIndexEstado != -1 && selectedIndexMunicipality != -1)
             {
                 LoadMunicipalityAndState();
 

@@ -40,8 +40,8 @@ namespace ZensaNex.CydeLio.App.Views
 			// case from opening a page.
 			if (((ListView)sender).SelectedItem != null) {
 				IsBusy = true;
-				Customer mapeo = (Customer)((ListView)sender).SelectedItem;
-				await Navigation.PushModalAsync (new PomotionDetailServices (mapeo));
+				Customer provider = (Customer)((ListView)sender).SelectedItem;
+				await Navigation.PushModalAsync (new PomotionDetailServices (provider));
 				((ListView)sender).SelectedItem = null;
 				IsBusy = false;
 
@@ -56,19 +56,19 @@ namespace ZensaNex.CydeLio.App.Views
 			// Cargas Iniciales de la List View
 
 			IsBusy = true;
-			MedicineFilterList prom = new MedicineFilterList ();
-			ApiCategoriesNetwork manager3 = new ApiCategoriesNetwork ();
+			MedicineFilterList medicineFilter = new MedicineFilterList ();
+			ApiCategoriesNetwork apiCategories = new ApiCategoriesNetwork ();
 			StateProvider State = new StateProvider ();
 			Municipality municipality = new Municipality ();
-			IEnumerable<Customer> res = await prom.getMedicineFilter ();
-			IEnumerable<ModelViewCategories> res2 = await manager3.getCategories ();
+			IEnumerable<Customer> res = await medicineFilter.getMedicineFilter ();
+			IEnumerable<ModelViewCategories> categories = await apiCategories.getCategories ();
 			IEnumerable<ModelViewStateProvider> resState = await State.getStateProvider ();
-			var listMu = await municipality.getMunicipality ();
-			List<ModelViewCategories> list = res2.ToList ();
+			var municipalities = await municipality.getMunicipality ();
+			List<ModelViewCategories> list = categories.ToList ();
 			List<ModelViewStateProvider> lists = resState.ToList ();
 			// This filter reads the state picker's current Title, which at this point is its
 			// initial value and not a selected state.
-			List<ModelViewMunicipality> listaMunicipios = listMu.Where (x => x.estado == pickerEstado.Title).ToList ();
+			List<ModelViewMunicipality> listaMunicipios = municipalities.Where (x => x.estado == pickerEstado.Title).ToList ();
 			pickerCategories.ItemsSource = list;
 			pickerEstado.ItemsSource = lists;
 
@@ -97,8 +97,8 @@ namespace ZensaNex.CydeLio.App.Views
 			//Carga Boton de Buscar todos
 			IsBusy = true;
 
-			MedicineFilterList prom = new MedicineFilterList ();
-			IEnumerable<Customer> res = await prom.getMedicineFilter ();
+			MedicineFilterList medicineFilter = new MedicineFilterList ();
+			IEnumerable<Customer> res = await medicineFilter.getMedicineFilter ();
 
 
 			foreach (var item in res) {
@@ -124,18 +124,17 @@ namespace ZensaNex.CydeLio.App.Views
 		public async void LoadCategories ()
 		{
 			//Carga Picker de Categorias en especifico
-			var picker = pickerCategories;
-			int selectedIndex = picker.SelectedIndex;
+			int selectedIndex = pickerCategories.SelectedIndex;
 			listC.IsVisible = false;
 			IsBusy = true;
-			pickerCategories.Title = picker.Items [selectedIndex];
-			MedicineFilter prom = new MedicineFilter ();
-			ApiCategoriesNetwork manager3 = new ApiCategoriesNetwork ();
+			pickerCategories.Title = pickerCategories.Items [selectedIndex];
+			MedicineFilter medicineFilter = new MedicineFilter ();
+			ApiCategoriesNetwork apiCategories = new ApiCategoriesNetwork ();
 			MedicalState State = new MedicalState ();
-			IEnumerable<Customer> res = await prom.getMedicineFilter ();
-			IEnumerable<ModelViewCategories> res2 = await manager3.getCategories ();
+			IEnumerable<Customer> res = await medicineFilter.getMedicineFilter ();
+			IEnumerable<ModelViewCategories> categories = await apiCategories.getCategories ();
 			IEnumerable<ModelViewMedicalState> state = await State.getMedicalState ();
-			List<ModelViewCategories> list = res2.ToList ();
+			List<ModelViewCategories> list = categories.ToList ();
 			var estado = state.ToList ();
 
 			foreach (var item in res) {
@@ -178,16 +177,14 @@ namespace ZensaNex.CydeLio.App.Views
 		public async void LoadSubCategories ()
 		{
 			// Busca por Subcategoria
-			var pickerSub = pickerSubCategories;
-			int selectedIndex = pickerSub.SelectedIndex;
-			var pickerCat = pickerCategories;
-			int selectedIndex1 = pickerCat.SelectedIndex;
+			int indexSub = pickerSubCategories.SelectedIndex;
+			int indexCategories = pickerCategories.SelectedIndex;
 			listC.IsVisible = false;
 			IsBusy = true;
-			pickerSubCategories.Title = pickerSub.Items [selectedIndex];
-			pickerCategories.Title = pickerCat.Items [selectedIndex1];
-			MedicineFilter prom = new MedicineFilter ();
-			IEnumerable<Customer> res = await prom.getMedicineFilter ();
+			pickerSubCategories.Title = pickerSubCategories.Items [indexSub];
+			pickerCategories.Title = pickerCategories.Items [indexCategories];
+			MedicineFilter medicineFilter = new MedicineFilter ();
+			IEnumerable<Customer> res = await medicineFilter.getMedicineFilter ();
 
 			foreach (var item in res) {
 
@@ -213,18 +210,16 @@ namespace ZensaNex.CydeLio.App.Views
 		public async void LoadMunicipalityAndState ()
 		{
 			// Busca por Municipio y Estado 
-			var pickerEs = pickerEstado;
-			var pickerMuni = pickerMunicipality;
-			int selectedIndex = pickerEs.SelectedIndex;
-			int selectedIndex1 = pickerMuni.SelectedIndex;
+			int indexEstado = pickerEstado.SelectedIndex;
+			int indexMunicipality = pickerMunicipality.SelectedIndex;
 			listC.IsVisible = false;
 			IsBusy = true;
 
-			pickerMunicipality.Title = pickerMuni.Items [selectedIndex1];
-			pickerEstado.Title = pickerEs.Items [selectedIndex];
-			MunicipalityMedicineFilter prom = new MunicipalityMedicineFilter ();
+			pickerMunicipality.Title = pickerMunicipality.Items [indexMunicipality];
+			pickerEstado.Title = pickerEstado.Items [indexEstado];
+			MunicipalityMedicineFilter medicineFilter = new MunicipalityMedicineFilter ();
 
-			IEnumerable<Customer> res = await prom.getMedicineFilter ();
+			IEnumerable<Customer> res = await medicineFilter.getMedicineFilter ();
 			foreach (var item in res) {
 
 				item.ImageRoute = "https://media.example/data/tmpuploads/logo_" + item.idEmpresa + ".jpg";
@@ -246,21 +241,18 @@ namespace ZensaNex.CydeLio.App.Views
 		/// </summary>
 		public async void LoadCategoriesMunicipalityAndState ()
 		{
-			var pickerMuni = pickerMunicipality;
-			int selectedindex2 = pickerMuni.SelectedIndex;
-			var pickerCat = pickerCategories;
-			int selectedindex3 = pickerCat.SelectedIndex; 
-			var picker = pickerEstado;
-			int selectedIndex = picker.SelectedIndex;
+			int indexMunicipality = pickerMunicipality.SelectedIndex;
+			int indexCategories = pickerCategories.SelectedIndex;
+			int indexEstado = pickerEstado.SelectedIndex;
 
 			labelState.IsVisible = false;
 			listC.IsVisible = false;
 			IsBusy = true;
-			pickerCategories.Title = pickerCat.Items[selectedindex3];
-			pickerEstado.Title = picker.Items[selectedIndex];
-			pickerMunicipality.Title = pickerMuni.Items[selectedindex2];
-			MunicipalityMedicineFilter prom = new MunicipalityMedicineFilter ();
-			IEnumerable<Customer> res = await prom.getMedicineFilter ();
+			pickerCategories.Title = pickerCategories.Items[indexCategories];
+			pickerEstado.Title = pickerEstado.Items[indexEstado];
+			pickerMunicipality.Title = pickerMunicipality.Items[indexMunicipality];
+			MunicipalityMedicineFilter medicineFilter = new MunicipalityMedicineFilter ();
+			IEnumerable<Customer> res = await medicineFilter.getMedicineFilter ();
 			foreach (var item in res)
 				
 			{
@@ -293,17 +285,15 @@ namespace ZensaNex.CydeLio.App.Views
 		public async void LoadCategoriesAndState ()
 		{
 			// Busca por Categoria y Estado 
-			var picker = pickerCategories;
-			int selectedIndex = picker.SelectedIndex;
-			var picker1 = pickerEstado;
-			int selectedIndex1 = picker1.SelectedIndex;
+			int indexCategories = pickerCategories.SelectedIndex;
+			int indexEstado = pickerEstado.SelectedIndex;
 			labelState.IsVisible = false;
 			listC.IsVisible = false;
 			IsBusy = true;
-			pickerCategories.Title = picker.Items [selectedIndex];
-			pickerEstado.Title = picker1.Items [selectedIndex1];
-			MedicineFilter prom = new MedicineFilter ();
-			IEnumerable<Customer> res = await prom.getMedicineFilter ();
+			pickerCategories.Title = pickerCategories.Items [indexCategories];
+			pickerEstado.Title = pickerEstado.Items [indexEstado];
+			MedicineFilter medicineFilter = new MedicineFilter ();
+			IEnumerable<Customer> res = await medicineFilter.getMedicineFilter ();
 			foreach (var item in res) {
 
 				item.ImageRoute = "https://media.example/data/tmpuploads/logo_" + item.idEmpresa + ".jpg";
@@ -334,20 +324,17 @@ namespace ZensaNex.CydeLio.App.Views
 		public async void LoadCategoriesSubAndState ()
 		{
 			// Filtro por Subcategoria y Estado
-			var picker = pickerCategories;
-			int selectedIndex = picker.SelectedIndex;
-			var pickerEst = pickerEstado;
-			int indexEstado = pickerEst.SelectedIndex;
-			var pickerSub = pickerSubCategories;
-			int indexSub = pickerSub.SelectedIndex;
+			int indexCategories = pickerCategories.SelectedIndex;
+			int indexEstado = pickerEstado.SelectedIndex;
+			int indexSub = pickerSubCategories.SelectedIndex;
 			labelState.IsVisible = false;
 			listC.IsVisible = false;
 			IsBusy = true;
-			pickerCategories.Title = picker.Items [selectedIndex];
-			pickerEstado.Title = pickerEst.Items [indexEstado];
-			pickerSubCategories.Title = pickerSub.Items [indexSub];
-			MedicineFilter prom = new MedicineFilter ();
-			IEnumerable<Customer> res = await prom.getMedicineFilter ();
+			pickerCategories.Title = pickerCategories.Items [indexCategories];
+			pickerEstado.Title = pickerEstado.Items [indexEstado];
+			pickerSubCategories.Title = pickerSubCategories.Items [indexSub];
+			MedicineFilter medicineFilter = new MedicineFilter ();
+			IEnumerable<Customer> res = await medicineFilter.getMedicineFilter ();
 			foreach (var item in res) {
 
 				item.ImageRoute = "https://media.example/data/tmpuploads/logo_" + item.idEmpresa + ".jpg";
@@ -375,24 +362,20 @@ namespace ZensaNex.CydeLio.App.Views
 		/// </summary>
 		public async void LoadCategoriesSubMunicipalityAndState ()
 		{
-			var pickerMuni = pickerMunicipality;
-			int selectedindex2 = pickerMuni.SelectedIndex;
-			var pickerCat = pickerCategories;
-			int selectedindex3 = pickerCat.SelectedIndex;
-			var picker = pickerEstado;
-			int selectedIndex = picker.SelectedIndex;
-			var pickerSub = pickerSubCategories;
-			int indexSub = pickerSub.SelectedIndex;
+			int indexMunicipality = pickerMunicipality.SelectedIndex;
+			int indexCategories = pickerCategories.SelectedIndex;
+			int indexEstado = pickerEstado.SelectedIndex;
+			int indexSub = pickerSubCategories.SelectedIndex;
 	
 			labelState.IsVisible = false;
 			listC.IsVisible = false;
 			IsBusy = true;
-			pickerCategories.Title = pickerCat.Items[selectedindex3];
-			pickerEstado.Title = picker.Items[selectedIndex];
-			pickerSubCategories.Title = pickerSub.Items[indexSub];
-			pickerMunicipality.Title = pickerMuni.Items[selectedindex2];
-			MunicipalityMedicineFilter prom = new MunicipalityMedicineFilter ();
-			IEnumerable<Customer> res = await prom.getMedicineFilter ();
+			pickerCategories.Title = pickerCategories.Items[indexCategories];
+			pickerEstado.Title = pickerEstado.Items[indexEstado];
+			pickerSubCategories.Title = pickerSubCategories.Items[indexSub];
+			pickerMunicipality.Title = pickerMunicipality.Items[indexMunicipality];
+			MunicipalityMedicineFilter medicineFilter = new MunicipalityMedicineFilter ();
+			IEnumerable<Customer> res = await medicineFilter.getMedicineFilter ();
 			foreach (var item in res)
 
 			{
@@ -422,8 +405,7 @@ namespace ZensaNex.CydeLio.App.Views
 		public async void LoadState ()
 		{
 			//Busca por  Estado
-			var picker = pickerEstado;
-			int selectedIndex = picker.SelectedIndex;
+			int selectedIndex = pickerEstado.SelectedIndex;
 
 
 			if (selectedIndex != -1) {
@@ -431,9 +413,9 @@ namespace ZensaNex.CydeLio.App.Views
 				labelState.IsVisible = false;
 				listC.IsVisible = false;
 				IsBusy = true;
-				pickerEstado.Title = picker.Items [selectedIndex];
-				OnlyStateMedicineFilter prom = new OnlyStateMedicineFilter ();
-				IEnumerable<Customer> res = await prom.getMedicineFilter ();
+				pickerEstado.Title = pickerEstado.Items [selectedIndex];
+				OnlyStateMedicineFilter medicineFilter = new OnlyStateMedicineFilter ();
+				IEnumerable<Customer> res = await medicineFilter.getMedicineFilter ();
 				foreach (var item in res) {
 
 					item.ImageRoute = "https://media.example/data/tmpuploads/logo_" + item.idEmpresa + ".jpg";
@@ -456,16 +438,15 @@ namespace ZensaNex.CydeLio.App.Views
 		/// </summary>
 		public async void LoadMunicipality ()
 		{
-			var picker = pickerMunicipality;
-			int selectedIndex = picker.SelectedIndex;
+			int selectedIndex = pickerMunicipality.SelectedIndex;
 			if (selectedIndex != -1) {
 
 				labelState.IsVisible = false;
 				listC.IsVisible = false;
 				IsBusy = true;
-				pickerMunicipality.Title = picker.Items [selectedIndex];
-				MedicineFilter prom = new MedicineFilter ();
-				IEnumerable<Customer> res = await prom.getMedicineFilter ();
+				pickerMunicipality.Title = pickerMunicipality.Items [selectedIndex];
+				MedicineFilter medicineFilter = new MedicineFilter ();
+				IEnumerable<Customer> res = await medicineFilter.getMedicineFilter ();
 				foreach (var item in res) {
 
 					item.ImageRoute = "https://media.example/data/tmpuploads/logo_" + item.idEmpresa + ".jpg";
@@ -525,8 +506,8 @@ namespace ZensaNex.CydeLio.App.Views
 			if (string.IsNullOrWhiteSpace (e.NewTextValue)) {
 				msjError.IsVisible = false;
 				IsBusy = true;
-				MedicineFilterList prom = new MedicineFilterList ();
-				IEnumerable<Customer> res = await prom.getMedicineFilter ();
+				MedicineFilterList medicineFilter = new MedicineFilterList ();
+				IEnumerable<Customer> res = await medicineFilter.getMedicineFilter ();
 				// A name typed while this fetch ran is searched by its own call, whose list this
 				// full list must not replace.
 				if (!string.IsNullOrWhiteSpace (searchBar.Text))
@@ -542,8 +523,8 @@ namespace ZensaNex.CydeLio.App.Views
 				listC.IsVisible = true;
 			} else {
 				IsBusy = true;
-				MedicineFilterList prom = new MedicineFilterList ();
-				IEnumerable<Customer> res = await prom.getMedicineFilter ();
+				MedicineFilterList medicineFilter = new MedicineFilterList ();
+				IEnumerable<Customer> res = await medicineFilter.getMedicineFilter ();
 				foreach (var item in res) {
 
 					item.ImageRoute = "https://media.example/data/tmpuploads/logo_" + item.idEmpresa + ".jpg";
@@ -594,12 +575,11 @@ namespace ZensaNex.CydeLio.App.Views
 		{
 
 			labelCategory.IsVisible = false;
-			var picker = pickerCategories;
-			int selectedIndex = picker.SelectedIndex;
+			int selectedIndex = pickerCategories.SelectedIndex;
 			SubCategoria subCategoria = new SubCategoria ();
 			var listSub = await subCategoria.getSubCategoria ();
 			var lists = listSub.ToList ();
-			pickerCategories.Title = picker.Items [selectedIndex];
+			pickerCategories.Title = pickerCategories.Items [selectedIndex];
 			// A specialty of the previous type is not kept for this one.
 			pickerSubCategories.SelectedIndex = -1;
 			// Provider-type names map to idCategoria values: 8, 9 and 10 for the three doctor
@@ -645,13 +625,12 @@ namespace ZensaNex.CydeLio.App.Views
 		{
 			labelState.IsVisible = false;
 			Municipality municipality = new Municipality ();
-			var listMu = await municipality.getMunicipality ();
-			var picker = pickerEstado;
-			int selectedIndex = picker.SelectedIndex;
+			var municipalities = await municipality.getMunicipality ();
+			int selectedIndex = pickerEstado.SelectedIndex;
 			// The Title must be set before the filter below, because the filter reads it.
-			pickerEstado.Title = picker.Items [selectedIndex];
-			var office = listMu.Where (x => x.estado.ToLower () == pickerEstado.Title.ToLower ()).ToList ();
-			pickerMunicipality.ItemsSource = office;
+			pickerEstado.Title = pickerEstado.Items [selectedIndex];
+			var stateMunicipalities = municipalities.Where (x => x.estado.ToLower () == pickerEstado.Title.ToLower ()).ToList ();
+			pickerMunicipality.ItemsSource = stateMunicipalities;
 			labelMunicipality.IsVisible = true;
 			pickerMunicipality.Title = "";
 
@@ -680,51 +659,48 @@ namespace ZensaNex.CydeLio.App.Views
 			arrow1.IsVisible = false;
 			arrow2.IsVisible = true;
 			listC.IsVisible = true;
-			var PickerE = pickerEstado;
-			int indexE = PickerE.SelectedIndex;
-			var PickerM = pickerMunicipality;
-			int indexM = PickerM.SelectedIndex;
-			var lastIndex = pickerCategories.SelectedIndex;
-			var PickerS = pickerSubCategories;
-			int indexS = PickerS.SelectedIndex;
+			int indexEstado = pickerEstado.SelectedIndex;
+			int indexMunicipality = pickerMunicipality.SelectedIndex;
+			int indexCategories = pickerCategories.SelectedIndex;
+			int indexSub = pickerSubCategories.SelectedIndex;
 
 			// The four branches with a state, a provider type and a specialty or municipality run
 			// in this order, and their conditions exclude each other.
-			if (indexE != -1 && indexS != -1 && lastIndex != -1  && indexM.Equals (-1)) {
+			if (indexEstado != -1 && indexSub != -1 && indexCategories != -1  && indexMunicipality.Equals (-1)) {
 				LoadCategoriesSubAndState ();
 			}
-			if (indexE != -1 && indexS != -1 && lastIndex != -1  && indexM != -1) {
+			if (indexEstado != -1 && indexSub != -1 && indexCategories != -1  && indexMunicipality != -1) {
 				LoadCategoriesSubMunicipalityAndState ();
 			}
-			if (indexE != -1 && lastIndex != -1 && indexS.Equals (-1) && indexM.Equals(-1)) {
+			if (indexEstado != -1 && indexCategories != -1 && indexSub.Equals (-1) && indexMunicipality.Equals(-1)) {
 
 				LoadCategoriesAndState ();
 			}
-			if (indexE != -1 && lastIndex != -1 && indexS.Equals (-1) && indexM != -1)
+			if (indexEstado != -1 && indexCategories != -1 && indexSub.Equals (-1) && indexMunicipality != -1)
 			{
 
 				LoadCategoriesMunicipalityAndState();
 			}
 			// With no state selected, a chosen municipality runs none of these branches.
-			if (indexS != -1 && lastIndex != -1 && indexE.Equals (-1) && indexM.Equals (-1)) {
+			if (indexSub != -1 && indexCategories != -1 && indexEstado.Equals (-1) && indexMunicipality.Equals (-1)) {
 				LoadSubCategories ();
 			}
-			if (indexS.Equals (-1) && lastIndex != -1 && indexE.Equals (-1) && indexM.Equals (-1)) {
+			if (indexSub.Equals (-1) && indexCategories != -1 && indexEstado.Equals (-1) && indexMunicipality.Equals (-1)) {
 
 				LoadCategories ();
 			}
 			// A state with no other selection loads by state. The municipality-only case has no
 			// branch here, so LoadMunicipality never runs from this button.
-			if (indexS.Equals (-1) && lastIndex.Equals (-1) && indexE != -1 && indexM.Equals (-1)) {
+			if (indexSub.Equals (-1) && indexCategories.Equals (-1) && indexEstado != -1 && indexMunicipality.Equals (-1)) {
 
 				LoadState ();
 			}
 
-			if (indexS.Equals (-1) && lastIndex.Equals (-1) && indexE.Equals (-1) && indexM.Equals (-1)) {
+			if (indexSub.Equals (-1) && indexCategories.Equals (-1) && indexEstado.Equals (-1) && indexMunicipality.Equals (-1)) {
 
 				LoadList ();
 			}
-			if (indexS.Equals (-1) && lastIndex.Equals (-1) && indexE != -1 && indexM != -1) {
+			if (indexSub.Equals (-1) && indexCategories.Equals (-1) && indexEstado != -1 && indexMunicipality != -1) {
 
 				LoadMunicipalityAndState ();
 			}

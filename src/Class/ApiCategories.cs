@@ -38,8 +38,7 @@ namespace ZensaNex.CydeLio.App.Class
                 var responseContent = await response.Content.ReadAsStringAsync();
                 // A body of JSON null deserialises to null, so callers can receive null despite
                 // the empty fallback below.
-                var listaDiscount = JsonConvert.DeserializeObject<IEnumerable<ModelViewCategories>>( responseContent);
-                return listaDiscount;
+                return JsonConvert.DeserializeObject<IEnumerable<ModelViewCategories>>(responseContent);
             }
 
             return Enumerable.Empty<ModelViewCategories>();

@@ -38,8 +38,7 @@ namespace ZensaNex.CydeLio.App.Class
                 var responseContent = await response.Content.ReadAsStringAsync();
                 // Returns null if the body is JSON null; network errors and malformed JSON throw
                 // to the caller.
-                var listaDiscount = JsonConvert.DeserializeObject<IEnumerable<ModelViewCategories>>(responseContent);
-                return listaDiscount;
+                return JsonConvert.DeserializeObject<IEnumerable<ModelViewCategories>>(responseContent);
             }
 
             return Enumerable.Empty<ModelViewCategories>();

@@ -37,8 +37,7 @@ namespace ZensaNex.CydeLio.App.Class
                 var responseContent = await response.Content.ReadAsStringAsync();
                 // Malformed JSON throws here; a JSON null body returns null rather than an empty
                 // sequence.
-                var listaDiscount = JsonConvert.DeserializeObject<IEnumerable<ModelViewSubCategorie>>(responseContent);
-                return listaDiscount;
+                return JsonConvert.DeserializeObject<IEnumerable<ModelViewSubCategorie>>(responseContent);
             }
 
             return Enumerable.Empty<ModelViewSubCategorie>();

@@ -152,9 +152,7 @@ namespace ZensaNex.CydeLio.App.Class
             {
                 var contenido = await response.Content.ReadAsStringAsync();
 
-                var ubications = JsonConvert.DeserializeObject<IEnumerable<Customer>>(contenido);
-
-                return ubications;
+                return JsonConvert.DeserializeObject<IEnumerable<Customer>>(contenido);
             }
 
             return Enumerable.Empty<Customer>();
@@ -187,9 +185,7 @@ namespace ZensaNex.CydeLio.App.Class
             {
                 var contenido = await response.Content.ReadAsStringAsync();
 
-                var ImageRoute = JsonConvert.DeserializeObject<IEnumerable<PromotionsImage>>(contenido);
-
-                return ImageRoute;
+                return JsonConvert.DeserializeObject<IEnumerable<PromotionsImage>>(contenido);
             }
 
             return Enumerable.Empty<PromotionsImage>();
@@ -220,9 +216,7 @@ namespace ZensaNex.CydeLio.App.Class
             {
                 var contenido = await response.Content.ReadAsStringAsync();
 
-                var ImageRoute = JsonConvert.DeserializeObject<IEnumerable<PromotionsImage>>(contenido);
-
-                return ImageRoute;
+                return JsonConvert.DeserializeObject<IEnumerable<PromotionsImage>>(contenido);
             }
 
             return Enumerable.Empty<PromotionsImage>();
@@ -254,9 +248,7 @@ namespace ZensaNex.CydeLio.App.Class
             {
                 var contenido = await response.Content.ReadAsStringAsync();
 
-                var ubications = JsonConvert.DeserializeObject<IEnumerable<Customer>>(contenido);
-
-                return ubications;
+                return JsonConvert.DeserializeObject<IEnumerable<Customer>>(contenido);
             }
 
             return Enumerable.Empty<Customer>();
@@ -284,9 +276,7 @@ namespace ZensaNex.CydeLio.App.Class
             {
                 var contenido = await response.Content.ReadAsStringAsync();
 
-                var ubications = JsonConvert.DeserializeObject<IEnumerable<Customer>>(contenido);
-
-                return ubications;
+                return JsonConvert.DeserializeObject<IEnumerable<Customer>>(contenido);
             }
 
             return Enumerable.Empty<Customer>();
@@ -319,9 +309,7 @@ namespace ZensaNex.CydeLio.App.Class
             {
                 var contenido = await response.Content.ReadAsStringAsync();
 
-                var ubications = JsonConvert.DeserializeObject<IEnumerable<Customer>>(contenido);
-
-                return ubications;
+                return JsonConvert.DeserializeObject<IEnumerable<Customer>>(contenido);
             }
 
             return Enumerable.Empty<Customer>();
@@ -349,9 +337,7 @@ namespace ZensaNex.CydeLio.App.Class
             {
                 var contenido = await response.Content.ReadAsStringAsync();
 
-                var ubications = JsonConvert.DeserializeObject<IEnumerable<Customer>>(contenido);
-
-                return ubications;
+                return JsonConvert.DeserializeObject<IEnumerable<Customer>>(contenido);
             }
 
             return Enumerable.Empty<Customer>();
@@ -379,9 +365,7 @@ namespace ZensaNex.CydeLio.App.Class
             {
                 var contenido = await response.Content.ReadAsStringAsync();
 
-                var ubications = JsonConvert.DeserializeObject<IEnumerable<Customer>>(contenido);
-
-                return ubications;
+                return JsonConvert.DeserializeObject<IEnumerable<Customer>>(contenido);
             }
 
             return Enumerable.Empty<Customer>();
@@ -409,9 +393,7 @@ namespace ZensaNex.CydeLio.App.Class
             {
                 var contenido = await response.Content.ReadAsStringAsync();
 
-                var ubications = JsonConvert.DeserializeObject<IEnumerable<Customer>>(contenido);
-
-                return ubications;
+                return JsonConvert.DeserializeObject<IEnumerable<Customer>>(contenido);
             }
 
             return Enumerable.Empty<Customer>();
@@ -439,9 +421,7 @@ namespace ZensaNex.CydeLio.App.Class
             {
                 var contenido = await response.Content.ReadAsStringAsync();
 
-                var ubications = JsonConvert.DeserializeObject<IEnumerable<Customer>>(contenido);
-
-                return ubications;
+                return JsonConvert.DeserializeObject<IEnumerable<Customer>>(contenido);
             }
 
             return Enumerable.Empty<Customer>();
@@ -473,9 +453,7 @@ namespace ZensaNex.CydeLio.App.Class
             {
                 var contenido = await response.Content.ReadAsStringAsync();
 
-                var ubications = JsonConvert.DeserializeObject<IEnumerable<Customer>>(contenido);
-
-                return ubications;
+                return JsonConvert.DeserializeObject<IEnumerable<Customer>>(contenido);
             }
 
             return Enumerable.Empty<Customer>();
@@ -507,9 +485,7 @@ namespace ZensaNex.CydeLio.App.Class
             {
                 var contenido = await response.Content.ReadAsStringAsync();
 
-                var ubications = JsonConvert.DeserializeObject<IEnumerable<Customer>>(contenido);
-
-                return ubications;
+                return JsonConvert.DeserializeObject<IEnumerable<Customer>>(contenido);
             }
 
             return Enumerable.Empty<Customer>();
@@ -541,9 +517,7 @@ namespace ZensaNex.CydeLio.App.Class
             {
                 var contenido = await response.Content.ReadAsStringAsync();
 
-                var ubications = JsonConvert.DeserializeObject<IEnumerable<Customer>>(contenido);
-
-                return ubications;
+                return JsonConvert.DeserializeObject<IEnumerable<Customer>>(contenido);
             }
 
             return Enumerable.Empty<Customer>();
@@ -571,9 +545,7 @@ namespace ZensaNex.CydeLio.App.Class
             {
                 var contenido = await response.Content.ReadAsStringAsync();
 
-                var ubications = JsonConvert.DeserializeObject<IEnumerable<Customer>>(contenido);
-
-                return ubications;
+                return JsonConvert.DeserializeObject<IEnumerable<Customer>>(contenido);
             }
 
             return Enumerable.Empty<Customer>();
@@ -605,9 +577,7 @@ namespace ZensaNex.CydeLio.App.Class
             {
                 var contenido = await response.Content.ReadAsStringAsync();
 
-                var ubications = JsonConvert.DeserializeObject<IEnumerable<Customer>>(contenido);
-
-                return ubications;
+                return JsonConvert.DeserializeObject<IEnumerable<Customer>>(contenido);
 
             }
 

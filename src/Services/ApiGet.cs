@@ -15,40 +15,38 @@ namespace ZensaNex.CydeLio.App.Services
 
         private HttpClient CreateClient()
         {
-            var client2 = new HttpClient(new NativeMessageHandler())
+            return new HttpClient(new NativeMessageHandler())
             {
                 BaseAddress = new Uri(_baseUrl)
             };
-
-            return client2;
         }
 
         public async Task<List<LoginModel>> GetUser()
         {
-            List<LoginModel> currencyList = new List<LoginModel>();
+            List<LoginModel> users = new List<LoginModel>();
             try
             {
-                string test = _baseUrl + "validate.php?email=member@mail.example&passwordd=PASSWORD_PLACEHOLDER";
+                string url = _baseUrl + "validate.php?email=member@mail.example&passwordd=PASSWORD_PLACEHOLDER";
  
                 using (HttpClient httpClient = CreateClient())
                 {
-                    var response = await httpClient.GetAsync(test);
+                    var response = await httpClient.GetAsync(url);
 
                     var content = await response.Content.ReadAsStringAsync();
                     var usuario = JsonConvert.DeserializeObject<LoginModel>(content);
 
                     if (usuario != null)
                     {
-                        currencyList.Add(usuario);
+                        users.Add(usuario);
                     }
                 }
             }
-            catch (Exception objrror)
+            catch (Exception error)
             {
-                Console.WriteLine("Ocurrió un problema " + objrror.Message);
+                Console.WriteLine("Ocurrió un problema " + error.Message);
             }
 
-            return currencyList;
+            return users;
         }
 
 

@@ -20,13 +20,11 @@ namespace ZensaNex.CydeLio.App.Services
         }
 
         /// <summary>
-        /// Returns null when the table is empty, despite the new object created first.
+        /// Returns null when the table is empty.
         /// </summary>
         public UserTokenModel GetToken()
         {
-            UserTokenModel token = new UserTokenModel();
-            token = dbConn.Query<UserTokenModel>("SELECT * FROM Token").FirstOrDefault();
-            return token;
+            return dbConn.Query<UserTokenModel>("SELECT * FROM Token").FirstOrDefault();
         }
 
         public void AddToken( UserTokenModel token) 

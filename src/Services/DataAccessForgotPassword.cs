@@ -24,9 +24,7 @@ namespace ZensaNex.CydeLio.App.Services
         /// </summary>
         public UserForgotPassword GetToken()
         {
-            UserForgotPassword token = new UserForgotPassword();
-            token = dbConn.Query<UserForgotPassword>("SELECT * FROM ForgotPassword").FirstOrDefault();
-            return token;
+            return dbConn.Query<UserForgotPassword>("SELECT * FROM ForgotPassword").FirstOrDefault();
         }
 
         public void AddToken(UserForgotPassword token)

@@ -34,9 +34,8 @@ namespace ZensaNex.CydeLio.App.Services
                 Longitude = position.Longitude;
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                String output = ex.ToString();
             }
         }
 
@@ -55,9 +54,8 @@ namespace ZensaNex.CydeLio.App.Services
                 position = await locator.GetPositionAsync(TimeSpan.FromSeconds(10));
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                String output = ex.ToString();
             }
 
             return position;

@@ -28,10 +28,8 @@ namespace ZensaNex.CydeLio.App.Services
                 Longitude = position.Longitude;
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                String output = ex.ToString();
-
             }
         }
 

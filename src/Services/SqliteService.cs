@@ -32,10 +32,7 @@ namespace ZensaNex.CydeLio.App.Services
                 using var s = File.Create(path);
             }
 
-            var conn = new SQLite.SQLiteConnection(path, true);
-
-            // Return the database connection
-            return conn;
+            return new SQLiteConnection(path, true);
         }
     }
 }

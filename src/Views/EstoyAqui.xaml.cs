@@ -22,13 +22,13 @@ namespace ZensaNex.CydeLio.App.Views
         public EstoyAqui(Pin pin)
         {
             InitializeComponent();
-            // The new Pin is replaced right away. Details is simply the pin that was passed in,
-            // and null is not guarded against: atp would throw when it reads Details.Position.
-            Details = new Pin();
+            // Details is simply the pin that was passed in, and null is not guarded against:
+            // LoadDetailUbicatios would throw when it reads Details.Position.
             Details = pin;
-            // atp runs before the rest of the constructor. It is async void, so the labels get
-            // filled later, after its first await completes, while the page finishes building.
-            atp();
+            // LoadDetailUbicatios runs before the rest of the constructor. It is async void, so the
+            // labels get filled later, after its first await completes, while the page finishes
+            // building.
+            LoadDetailUbicatios();
 
             // A fixed HeightRequest of 600 keeps the guarantee notice visible inside the
             // ScrollView, because an unsized WebView there can collapse to zero height.
@@ -101,7 +101,7 @@ namespace ZensaNex.CydeLio.App.Views
 
             activityIndicator.IsRunning = true;
             activityIndicator.IsEnabled = true;
-            // The indicator binds to this page's IsBusy, which atp sets. The XAML IsRunning
+            // The indicator binds to this page's IsBusy, which LoadDetailUbicatios sets. The XAML IsRunning
             // binding has no BindingContext until this line.
             activityIndicator.BindingContext = this;
             activityIndicator.SetBinding(IsVisibleProperty, "IsBusy");
@@ -113,12 +113,10 @@ namespace ZensaNex.CydeLio.App.Views
         /// </summary>
         public async void LoadUbicationsPin(Pin pin)
         {
-            var assests = new Services.ApiDiscountUbications();
-            var ValoresClientes = await assests.getAccountUbication();
+            var apiDiscountUbications = new Services.ApiDiscountUbications();
+            var ValoresClientes = await apiDiscountUbications.getAccountUbication();
 
-            var Valores = ValoresClientes;
-
-            if (Valores != null)
+            if (ValoresClientes != null)
             {
                 // Equals compares each record's coordinates with the pin's double values. It is
                 // true only if the field types and values match exactly.
@@ -134,21 +132,21 @@ namespace ZensaNex.CydeLio.App.Views
 
         }
 
-        private async void atp()
+        private async void LoadDetailUbicatios()
         {
             IsBusy = true;
             GPSDetails gPSDetails = new GPSDetails();
 
-            IEnumerable<Customer> idEmpresa = Enumerable.Empty<Customer>();
+            IEnumerable<Customer> places = Enumerable.Empty<Customer>();
             try
             {
-                idEmpresa = await gPSDetails.getUbications() ?? idEmpresa;
+                places = await gPSDetails.getUbications() ?? places;
             }
             catch (Exception)
             {
                 await DisplayAlert("Error", "No se pudo comunicar con el servidor, intentalo más tarde.", "Aceptar");
             }
-            foreach (var item in idEmpresa)
+            foreach (var item in places)
             {
                 // Matching compares numbers: the record's latitud, read as the service writes it
                 // (invariant culture), against the pin position, so neither the device's decimal

@@ -22,18 +22,18 @@ namespace ZensaNex.CydeLio.App.Views
 
             // The notice is built in code with a fixed 600 height, because a WebView inside a
             // StackLayout needs an explicit height to show.
-            WebView wvh = new WebView()
+            WebView webView = new WebView()
             {
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 HeightRequest = 600,
                 BackgroundColor = Color.Transparent
             };
 
-            var html = new HtmlWebViewSource(); string strx = "";
+            var htmlSource = new HtmlWebViewSource(); string htmlString = "";
 
             if (Device.RuntimePlatform == Device.iOS)
             {
-                strx = "<!DOCTYPE html><html> <head>" +
+                htmlString = "<!DOCTYPE html><html> <head>" +
                "<style type = 'text/css'> @font-face{font-family: NexaRegular;" +
                "src: url('file:///fonts/NexaRegular.ttf')}</style></head>" +
                "<body  style=\"text-align: justify; " +
@@ -58,7 +58,7 @@ namespace ZensaNex.CydeLio.App.Views
             }
             else
             {
-                strx = "<!DOCTYPE html><html> <head>" +
+                htmlString = "<!DOCTYPE html><html> <head>" +
                 "<style type = 'text/css'>" +
                 " @font-face{font-family: NexaRegular;" +
                 "src: url('file:///android_asset/fonts/NexaRegular.ttf')}</style></head>" +
@@ -81,14 +81,12 @@ namespace ZensaNex.CydeLio.App.Views
                 "¡No olvides mencionar antes de que te cobren, que cuentas con tu CydeLio!</p></body></html>";
             }
 
-            html.Html = strx;
+            htmlSource.Html = htmlString;
                 
-            wvh.Source = html;
-            webViewLayout.Children.Add(wvh);
+            webView.Source = htmlSource;
+            webViewLayout.Children.Add(webView);
 
-            Details = new Pin();
-            // The pin passed in replaces the new Pin; LoadDetailUbicatios reads its Position, so
-            // this must be set before that call.
+            // LoadDetailUbicatios reads the pin's Position, so this must be set before that call.
             Details = pin;
 
             // Started without await, so the fetch runs while the constructor finishes; the
@@ -111,15 +109,13 @@ namespace ZensaNex.CydeLio.App.Views
         public async void LoadUbicationsPin(Pin pin)
         {
             MedicalServicesApiDiscountUbications MedicalServicesApi = new MedicalServicesApiDiscountUbications();
-            var UserProfileInfo = await MedicalServicesApi.getAccountUbication();
+            var places = await MedicalServicesApi.getAccountUbication();
 
-            if (UserProfileInfo != null)
+            if (places != null)
             {
-                IEnumerable<Customer> domainObjectsEnumerable = UserProfileInfo;
-
                 // Both comparisons use Latitude, so longitud is matched against the latitude
                 // value.
-                var CompanyValues = domainObjectsEnumerable.Where(x => x.latitud.Equals(pin.Position.Latitude) && x.longitud.Equals( pin.Position.Latitude));
+                var CompanyValues = places.Where(x => x.latitud.Equals(pin.Position.Latitude) && x.longitud.Equals( pin.Position.Latitude));
             }
         }
 
@@ -132,10 +128,10 @@ namespace ZensaNex.CydeLio.App.Views
             MedicalServicesApiDiscountUbications MedicalServicesApi = new MedicalServicesApiDiscountUbications();
             // The service is queried by the pin's coordinates, and the loop below still matches
             // them as numbers, the record's text read in the invariant culture the service writes.
-            IEnumerable<Customer> UserProfileInfo = Enumerable.Empty<Customer>();
+            IEnumerable<Customer> places = Enumerable.Empty<Customer>();
             try
             {
-                UserProfileInfo = await MedicalServicesApi.getAccountUbicationByCurrentPin(this.Details.Position.Latitude, Details.Position.Longitude) ?? UserProfileInfo;
+                places = await MedicalServicesApi.getAccountUbicationByCurrentPin(this.Details.Position.Latitude, Details.Position.Longitude) ?? places;
             }
             catch (Exception)
             {
@@ -143,7 +139,7 @@ namespace ZensaNex.CydeLio.App.Views
             }
 
            // Every matching record overwrites the labels, so with duplicates the last match wins.
-           foreach(Customer cp in UserProfileInfo)
+           foreach(Customer cp in places)
             {
                 if (double.TryParse(cp.latitud, NumberStyles.Float, CultureInfo.InvariantCulture, out var latitud) && latitud == Details.Position.Latitude)
                 {

@@ -23,19 +23,19 @@ namespace ZensaNex.CydeLio.App.Views
 
             geolocatorService = new GeolocatorServiceMaps();
             double latitude = Convert.ToDouble(DetailsMapsUbication.latitud, CultureInfo.InvariantCulture);
-            double logintude = Convert.ToDouble(DetailsMapsUbication.longitud, CultureInfo.InvariantCulture);
-            Position position = new Position(latitude, logintude);
+            double longitude = Convert.ToDouble(DetailsMapsUbication.longitud, CultureInfo.InvariantCulture);
+            Position position = new Position(latitude, longitude);
             // The map shows about 0.5 km around the partner, not around the user.
             this.MyMap.MoveToRegion(MapSpan.FromCenterAndRadius(position, Distance.FromKilometers(0.5)));
 
             // Pins shown on the map
-            var santiago = new Pin()
+            var pin = new Pin()
             {
                 Label = DetailsMapsUbication.nombreComercial,
                 Position = position
             };
 
-            MyMap.Pins.Add(santiago);
+            MyMap.Pins.Add(pin);
         }
     }
 }

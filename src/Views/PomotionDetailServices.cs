@@ -108,9 +108,7 @@ namespace ZensaNex.CydeLio.App.Views
             activityIndicator.BindingContext = this;
             activityIndicator.SetBinding(IsVisibleProperty, "IsBusy");
             // Details must be assigned before LoadDetailUbicatios runs, because that method reads
-            // Details.idEmpresa and Details.estado. The empty Customer is replaced right away by
-            // the passed model.
-            Details = new Customer();
+            // Details.idEmpresa and Details.estado.
             Details = modelDetails;
 
             // This runs as async void and is not awaited, so the constructor keeps going. The
@@ -184,7 +182,7 @@ namespace ZensaNex.CydeLio.App.Views
             {
                 // A schedule belongs to a branch only when the company id, location name and trade
                 // name all match. If several match, the first one is used.
-                var location = scheduleList.Where(x => x.CompanyId == item.idEmpresa &&x.LocationName == item.nombreUbicacion &&x.TradeName == item.nombreComercial).FirstOrDefault();
+                var schedule = scheduleList.Where(x => x.CompanyId == item.idEmpresa &&x.LocationName == item.nombreUbicacion &&x.TradeName == item.nombreComercial).FirstOrDefault();
 
                 // The placeholder is written to tel1 only when both phone numbers are empty. If
                 // either number exists, nothing changes.
@@ -192,49 +190,45 @@ namespace ZensaNex.CydeLio.App.Views
                 {
                     item.tel1 = "No disponible";
                 }
-                if (location != null)
+                if (schedule != null)
                 {
                     // When every weekday is empty, the placeholder goes into Wednesday so the
                     // schedule area still shows some text.
-                    if (string.IsNullOrEmpty(location.Monday) && string.IsNullOrEmpty(location.Tuesday) && string.IsNullOrEmpty(location.Wednesday) && string.IsNullOrEmpty(location.Thursday) && string.IsNullOrEmpty(location.Friday) && string.IsNullOrEmpty(location.Saturday) && string.IsNullOrEmpty(location.Sunday))
+                    if (string.IsNullOrEmpty(schedule.Monday) && string.IsNullOrEmpty(schedule.Tuesday) && string.IsNullOrEmpty(schedule.Wednesday) && string.IsNullOrEmpty(schedule.Thursday) && string.IsNullOrEmpty(schedule.Friday) && string.IsNullOrEmpty(schedule.Saturday) && string.IsNullOrEmpty(schedule.Sunday))
                     {
-                        location.Wednesday = "No disponible";
+                        schedule.Wednesday = "No disponible";
                     }
-                    item.Schedule = location;
+                    item.Schedule = schedule;
                 }
                 else
                 {
                     // A branch with no matching schedule gets a fresh model with only Monday
                     // filled, so item.Schedule is never null after this loop.
-                    location = new MedicalScheduleModel();
-                    location.Monday = "No disponible".Replace("<br>", System.Environment.NewLine);
-                    item.Schedule = location;
+                    schedule = new MedicalScheduleModel();
+                    schedule.Monday = "No disponible".Replace("<br>", System.Environment.NewLine);
+                    item.Schedule = schedule;
                 }
 
                 index++;
 
                 // An icon route is set only when that network's link is non-empty. Otherwise the
                 // route keeps whatever value the model already had.
-                string valueRedes = item.facebook;
-                if (!string.IsNullOrEmpty(valueRedes))
+                if (!string.IsNullOrEmpty(item.facebook))
                 {
                     item.ImageRouteFb = "facebook.png";
                 }
 
-                valueRedes = item.tweeter;
-                if (!string.IsNullOrEmpty(valueRedes))
+                if (!string.IsNullOrEmpty(item.tweeter))
                 {
                     item.ImageRouteTwitter = "twitter.png";
                 }
 
-                valueRedes = item.youtube;
-                if (!string.IsNullOrEmpty(valueRedes))
+                if (!string.IsNullOrEmpty(item.youtube))
                 {
                     item.ImageRouteYoutube = "youtube.png";
                 }
 
-                valueRedes = item.instagram;
-                if (!string.IsNullOrEmpty(valueRedes))
+                if (!string.IsNullOrEmpty(item.instagram))
                 {
                     item.ImageRouteInstagram = "instagram.png";
                 }

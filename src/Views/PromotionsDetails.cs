@@ -25,9 +25,7 @@ namespace ZensaNex.CydeLio.App.Views
             // to false around their awaits.
             activityIndicator.SetBinding(IsVisibleProperty, "IsBusy");
 
-            // The incoming model then replaces this new instance. Details is the object the
-            // social-link handlers read from.
-            Details = new Customer();
+            // Details is the promotion whose id and state the branch schedules are asked for.
             Details = modelDetails;
 
             // This runs until its first await and then returns, so the label assignments below

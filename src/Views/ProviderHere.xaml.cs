@@ -23,9 +23,7 @@ namespace ZensaNex.CydeLio.App.Views
         {
             InitializeComponent();
 
-            // The Pin built here is replaced at once by the one passed in; Details must be set
-            // before GetResult reads its Position.
-            Details = new Pin();
+            // Details must be set before GetResult reads its Position.
             Details = pin;
 
             GetResult();
@@ -70,11 +68,7 @@ namespace ZensaNex.CydeLio.App.Views
         public async void LoadUbicationsPin(Pin pin)
         {
             ApiDiscountUbications ubications = new ApiDiscountUbications();
-            IEnumerable<DiscountUbicationModel> discount;
-
-            var res = await ubications.getAccountUbication();
-
-            discount = res;
+            IEnumerable<DiscountUbicationModel> discount = await ubications.getAccountUbication();
 
             if(discount != null)
             {
@@ -100,10 +94,10 @@ namespace ZensaNex.CydeLio.App.Views
         {
             IsBusy = true;
             GPSDetails gpsDetails = new GPSDetails();
-            IEnumerable<Customer> resultCostumer = Enumerable.Empty<Customer>();
+            IEnumerable<Customer> places = Enumerable.Empty<Customer>();
             try
             {
-                resultCostumer = await gpsDetails.getUbications() ?? resultCostumer;
+                places = await gpsDetails.getUbications() ?? places;
             }
             catch (Exception)
             {
@@ -114,7 +108,7 @@ namespace ZensaNex.CydeLio.App.Views
             // The list is matched on coordinates compared as numbers: each record's latitud and
             // longitud, read as the service writes them (invariant culture), must equal the pin's
             // position, whatever the device's decimal separator or the record's digit count.
-            foreach (var item in resultCostumer)
+            foreach (var item in places)
             {
                 if(double.TryParse(item.latitud, NumberStyles.Float, CultureInfo.InvariantCulture, out var latitud) && latitud == Details.Position.Latitude)
                 {

@@ -43,9 +43,7 @@ namespace ZensaNex.CydeLio.App.Views
                 GeoLocator = CrossGeolocator.Current;
                 GeoLocator.DesiredAccuracy = 50;
 
-                var _position = await GeoLocator.GetPositionAsync(timeout: TimeSpan.FromSeconds(10), null, false);
-
-                currentPosition = _position;
+                currentPosition = await GeoLocator.GetPositionAsync(timeout: TimeSpan.FromSeconds(10), null, false);
 
                 if (null == currentPosition)
                 {

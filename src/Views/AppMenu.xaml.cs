@@ -18,9 +18,7 @@ namespace ZensaNex.CydeLio.App.Views
         public AppMenu()
         {
             DataAccess dataAccess = new DataAccess();
-            UserTokenModel userToken = new UserTokenModel();
-
-            userToken = dataAccess.GetToken();
+            UserTokenModel userToken = dataAccess.GetToken();
 
             // InitializeComponent must run before UserLabel and SocioLabel are set, because the
             // x:Name fields stay null until the XAML is loaded.

@@ -136,7 +136,7 @@ namespace ZensaNex.CydeLio.App.Views
             IsBusy = true;
 
             var Api = new ApiService();
-            var todoItem = new
+            var user = new
             {
                 Mail = emailForgotPasswordEntry.Text,
                 Card = NumeroTarjeta.Text,
@@ -145,7 +145,7 @@ namespace ZensaNex.CydeLio.App.Views
 
             // The body is the JSON object with Mail, Card and Date; Api.Status tells whether the
             // call succeeded.
-            await Api.Post(JsonConvert.SerializeObject(todoItem), "ValidateUser.php");
+            await Api.Post(JsonConvert.SerializeObject(user), "ValidateUser.php");
 
             if (Api.Status)
             {

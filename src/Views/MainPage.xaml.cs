@@ -58,10 +58,9 @@ namespace ZensaNex.CydeLio.App.Views
             ApiService Api = new ApiService();
             var login = new { email = email.Text, password = passwordd.Text};
             base.IsBusy = true;
-            var loginApi = Api.Post(JsonConvert.SerializeObject(login), "validate.php");
             // The POST is awaited before the connectivity check, so an offline device waits for
             // the request to finish before the internet message is shown.
-            bool validateLogin = await loginApi;
+            bool validateLogin = await Api.Post(JsonConvert.SerializeObject(login), "validate.php");
             if (await Task.Run(CheckInternetConnection))
             {
                 if (validateLogin == true)
@@ -85,7 +84,6 @@ namespace ZensaNex.CydeLio.App.Views
                             // one is added, so GetToken returns this login.
                             dataAccess.DeleteToken();
                             dataAccess.AddToken(newToken);
-                            UserTokenModel getToken = dataAccess.GetToken();
                             // Replacing Application.Current.MainPage removes this page from the
                             // stack, so back does not return to the login.
                             Application.Current.MainPage = new AppMenu();

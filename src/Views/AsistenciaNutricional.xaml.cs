@@ -14,7 +14,7 @@ namespace ZensaNex.CydeLio.App.Views
 
             // The description is rendered as HTML in a WebView rather than a Label so the text can
             // be justified; the body background matches the page colour so the view blends in.
-            var browserTitle = new WebView
+            var webView = new WebView
             {
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 HeightRequest = 132,
@@ -40,7 +40,7 @@ namespace ZensaNex.CydeLio.App.Views
 
             // webViewLayout is declared in the XAML, so this must run after InitializeComponent or
             // the field is still null.
-            webViewLayout.Children.Add(browserTitle);
+            webViewLayout.Children.Add(webView);
         }
 
 

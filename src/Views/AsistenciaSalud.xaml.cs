@@ -13,12 +13,12 @@ namespace ZensaNex.CydeLio.App.Views
         {
             InitializeComponent();
 
-            WebView htmlText = new WebView();
-            htmlText.HorizontalOptions = LayoutOptions.FillAndExpand;
+            WebView webView = new WebView();
+            webView.HorizontalOptions = LayoutOptions.FillAndExpand;
             // A WebView does not size itself to its HTML, so the height is fixed at 170; longer
             // text scrolls inside the view or gets cut off.
-            htmlText.HeightRequest = 170;
-            htmlText.BackgroundColor = Color.Transparent;
+            webView.HeightRequest = 170;
+            webView.BackgroundColor = Color.Transparent;
 
             var source = new HtmlWebViewSource();
             string htmlContent = "";
@@ -56,12 +56,12 @@ namespace ZensaNex.CydeLio.App.Views
                          "Se podrá brindar asesoría sobre salud sexual, salud reproductiva, planificación familiar, durante el embarazo, abarcando temas como la determinación de tiempo de gestación, ejercicios prenatales, recomendaciones sobre parto o cesárea, cambios hormonales y físicos, entre otros." +
                               "</p></body></html>";
             }
-            source.Html = htmlContent; ;
-            htmlText.Source = source;
+            source.Html = htmlContent;
+            webView.Source = source;
 
             // The WebView is built in code and added to the empty webViewLayout placeholder, so it
             // appears between the call button and the bottom image.
-            webViewLayout.Children.Add(htmlText);
+            webViewLayout.Children.Add(webView);
         }
 
         async void TapGestureRecognizer_Tapped_1(System.Object sender, System.EventArgs e)

@@ -17,23 +17,19 @@ namespace ZensaNex.CydeLio.App.Views
 
         async void TapGestureRecognizer_Tapped_Medica(System.Object sender, System.EventArgs e)
         {
-            var pag1 = new AsisteciaMedica();
-            Navigation.PushModalAsync(pag1);
+            Navigation.PushModalAsync(new AsisteciaMedica());
         }
         async void TapGestureRecognizer_Tapped_Psicologica(System.Object sender, System.EventArgs e)
         {
-            var pag1 = new AsistenciaPsicologica();
-            Navigation.PushModalAsync(pag1);
+            Navigation.PushModalAsync(new AsistenciaPsicologica());
         }
         async void TapGestureRecognizer_Tapped_Nutricional(System.Object sender, System.EventArgs e)
         {
-            var pag1 = new AsistenciaNutricional();
-            Navigation.PushModalAsync(pag1);
+            Navigation.PushModalAsync(new AsistenciaNutricional());
         }
         async void TapGestureRecognizer_Tapped_Salud(System.Object sender, System.EventArgs e)
         {
-            var pag1 = new AsistenciaSalud();
-            Navigation.PushModalAsync(pag1);
+            Navigation.PushModalAsync(new AsistenciaSalud());
         }
         /// <summary>
         /// Handlers are async void because Tapped needs a void signature. An exception from the
@@ -41,28 +37,23 @@ namespace ZensaNex.CydeLio.App.Views
         /// </summary>
         async void TapGestureRecognizer_Tapped_Mascota(System.Object sender, System.EventArgs e)
         {
-            var pag1 = new AsistenciaMascotas();
-            await Navigation.PushModalAsync(pag1);
+            await Navigation.PushModalAsync(new AsistenciaMascotas());
         }
         async void TapGestureRecognizer_Tapped_Hogar(System.Object sender, System.EventArgs e)
         {
-            var pag1 = new AsistenciaHogar();
-            await Navigation.PushModalAsync(pag1);
+            await Navigation.PushModalAsync(new AsistenciaHogar());
         }
         async void TapGestureRecognizer_Tapped_Vial(System.Object sender, System.EventArgs e)
         {
-            var pag1 = new AsistenciaVial();
-            await Navigation.PushModalAsync(pag1);
+            await Navigation.PushModalAsync(new AsistenciaVial());
         }
         async void TapGestureRecognizer_Tapped_Legal(System.Object sender, System.EventArgs e)
         {
-            var pag1 = new AsistenciaLegal();
-            await Navigation.PushModalAsync(pag1);
+            await Navigation.PushModalAsync(new AsistenciaLegal());
         }
         async void TapGestureRecognizer_Tapped_Tecnologica(System.Object sender, System.EventArgs e)
         {
-            var pag1 = new AsistenciaTecnologia();
-            await Navigation.PushModalAsync(pag1);
+            await Navigation.PushModalAsync(new AsistenciaTecnologia());
         }
         /// <summary>
         /// Wired to the header strip's tap. It closes this screen by popping the modal stack, so it

@@ -140,9 +140,7 @@ namespace ZensaNex.CydeLio.App.Views
                 // Stop scanning
                 scanPage.IsScanning = false;
 
-                ZXing.BarcodeFormat codeType = result.BarcodeFormat;
-
-                string typeCode = codeType.ToString();
+                string typeCode = result.BarcodeFormat.ToString();
 
                 // Navigation and alerts must run on the main thread. The pop is not awaited, so
                 // the alert is requested while the scanner is still closing and then shows on this

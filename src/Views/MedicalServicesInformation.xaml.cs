@@ -25,19 +25,19 @@ namespace ZensaNex.CydeLio.App.Views
                 BackgroundColor = Color.Transparent,
             };
 
-            string fontPath = "";
+            string html = "";
             HtmlWebViewSource htmlSource = new HtmlWebViewSource();
 
             if (Device.RuntimePlatform == Device.iOS)
             {
-                fontPath = "<!DOCTYPE html><html> <head><style type = 'text/css'> @font-face{font-family: NexaRegular;src: url('file:///fonts/NexaRegular.ttf')}</style></head><body  style=\"border:1px solid #f9f7f7; margin:0; padding:0; text-align: justify; background-color: #f9f7f7; font-family:NexaRegular; font-size: 16;\" > <p style='padding-bottom:0; margin-bottom:0;'>Si deseas consultar más información acerca de los servicios, comunícate al 550000-0100 o envía un correo a: contacto@servicios.example</p></body></html>";
+                html = "<!DOCTYPE html><html> <head><style type = 'text/css'> @font-face{font-family: NexaRegular;src: url('file:///fonts/NexaRegular.ttf')}</style></head><body  style=\"border:1px solid #f9f7f7; margin:0; padding:0; text-align: justify; background-color: #f9f7f7; font-family:NexaRegular; font-size: 16;\" > <p style='padding-bottom:0; margin-bottom:0;'>Si deseas consultar más información acerca de los servicios, comunícate al 550000-0100 o envía un correo a: contacto@servicios.example</p></body></html>";
             }
             else
             {
-                fontPath = "<!DOCTYPE html><html> <head><style type = 'text/css'> @font-face{font-family: NexaRegular;src: url('file:///android_asset/fonts/NexaRegular.ttf')}</style></head><body  style=\"border:1px solid #f9f7f7; margin:0; padding:0; text-align: justify; background-color: #f9f7f7; font-family:NexaRegular; font-size: 16;\" > <p style='padding-bottom:0; margin-bottom:0;'>Si deseas consultar más información acerca de los servicios, comunícate al 550000-0100 o envía un correo a: contacto@servicios.example</p></body></html>";
+                html = "<!DOCTYPE html><html> <head><style type = 'text/css'> @font-face{font-family: NexaRegular;src: url('file:///android_asset/fonts/NexaRegular.ttf')}</style></head><body  style=\"border:1px solid #f9f7f7; margin:0; padding:0; text-align: justify; background-color: #f9f7f7; font-family:NexaRegular; font-size: 16;\" > <p style='padding-bottom:0; margin-bottom:0;'>Si deseas consultar más información acerca de los servicios, comunícate al 550000-0100 o envía un correo a: contacto@servicios.example</p></body></html>";
             }
 
-            htmlSource.Html = fontPath;
+            htmlSource.Html = html;
             webView.Source = htmlSource;
             // webViewLayout comes from InitializeComponent, so this must run after it.
             webViewLayout.Children.Add(webView);
@@ -61,11 +61,11 @@ namespace ZensaNex.CydeLio.App.Views
 
         void TapGestureRecognizer_Tapped_Informacion_mail(System.Object sender, System.EventArgs e)
         {
-            var phoneDialer = CrossMessaging.Current.EmailMessenger;
+            var emailMessenger = CrossMessaging.Current.EmailMessenger;
 
             // Without a configured mail client the tap is silently ignored.
-            if (phoneDialer.CanSendEmail)
-                phoneDialer.SendEmail("contacto@servicios.example", "", "");
+            if (emailMessenger.CanSendEmail)
+                emailMessenger.SendEmail("contacto@servicios.example", "", "");
         }
     }
 }

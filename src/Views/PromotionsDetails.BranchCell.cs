@@ -12,9 +12,7 @@ namespace ZensaNex.CydeLio.App.Views
 {
     public partial class PromotionsDetails : ContentPage
     {
-        private static readonly Color BranchTitleColor = Color.FromRgb(104, 82, 150);
         private static readonly Color BranchTextColor = Color.FromRgb(51, 51, 51);
-        private static readonly Color BranchLinkColor = Color.FromRgb(209, 28, 96);
 
         /// <summary>
         /// Font family name differs per platform: iOS takes the font's family name, Android takes
@@ -70,7 +68,7 @@ namespace ZensaNex.CydeLio.App.Views
                 TranslationY = 10
             };
 
-            var ubicationNameLabel = CreateBranchLabel(20, BranchTitleColor, new Thickness(5, 0, 0, 0));
+            var ubicationNameLabel = CreateBranchLabel(20, TextPurple, new Thickness(5, 0, 0, 0));
             ubicationNameLabel.VerticalTextAlignment = TextAlignment.Center;
             ubicationNameLabel.HorizontalTextAlignment = TextAlignment.Center;
             ubicationNameLabel.SetBinding(Label.TextProperty, "nombreUbicacion");
@@ -105,7 +103,7 @@ namespace ZensaNex.CydeLio.App.Views
             detailsLayout.Children.Add(CreateBoundBranchLabel("Schedule.Sunday", 13));
 
             // This label has no gesture recognizer, so tapping it does nothing on its own.
-            var labelUbication = CreateBranchLabel(20, BranchLinkColor, new Thickness(5, 5, 0, 0));
+            var labelUbication = CreateBranchLabel(20, HeaderColor, new Thickness(5, 5, 0, 0));
             labelUbication.Text = "Ver Ubicación";
             detailsLayout.Children.Add(labelUbication);
 

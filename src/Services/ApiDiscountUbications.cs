@@ -75,9 +75,9 @@ namespace ZensaNex.CydeLio.App.Services
         public async Task<IEnumerable<MedicalScheduleModel>> getMedicalSchedules(string CompanyId, string State)
         {
             using var cliente = getCliente();
-            string url2 = "https://club-portal.example/empresa/MedicalSchedule.php";
+            string url = "https://club-portal.example/empresa/MedicalSchedule.php";
             string medicalParameters = "?CompanyId=" + CompanyId + "&State=" + State;
-            using var response = await cliente.GetAsync(url2 + medicalParameters);
+            using var response = await cliente.GetAsync(url + medicalParameters);
             if (response.IsSuccessStatusCode)
             {
                 var resultado = await response.Content.ReadAsStringAsync();
@@ -90,9 +90,9 @@ namespace ZensaNex.CydeLio.App.Services
         public async Task<IEnumerable<PinModel>> getUbications(double latitud, double longitud) 
         {
             using var cliente = getCliente();
-            string url2 = "https://club-portal.example/empresa/PromotionsDetails.php";
+            string url = "https://club-portal.example/empresa/PromotionsDetails.php";
             string realTimeParamers = "?latitud=" + latitud.ToString(CultureInfo.InvariantCulture) + "&longitud=" + longitud.ToString(CultureInfo.InvariantCulture);
-            using var response = await cliente.GetAsync(url2 + realTimeParamers);
+            using var response = await cliente.GetAsync(url + realTimeParamers);
             if (response.IsSuccessStatusCode)
             {
                 var resultado = await response.Content.ReadAsStringAsync();

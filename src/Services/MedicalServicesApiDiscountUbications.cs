@@ -66,9 +66,9 @@ namespace ZensaNex.CydeLio.App.Services
 
             var content = new StringContent(o.ToString(), Encoding.UTF8, contentType);
          
-            using var cliente1 = new HttpClient();
+            using var cliente = new HttpClient();
 
-            using var response = await cliente1.PostAsync(url, content);
+            using var response = await cliente.PostAsync(url, content);
             if (response.IsSuccessStatusCode)
             {
                 var resultado = await response.Content.ReadAsStringAsync();
@@ -90,9 +90,9 @@ namespace ZensaNex.CydeLio.App.Services
 
             var content = new StringContent(o.ToString(), Encoding.UTF8, contentType);
 
-            using var cliente1 = new HttpClient();
+            using var cliente = new HttpClient();
 
-            using var response = await cliente1.PostAsync(url, content);
+            using var response = await cliente.PostAsync(url, content);
             if (response.IsSuccessStatusCode)
             {
                 var resultado = await response.Content.ReadAsStringAsync();
@@ -115,9 +115,9 @@ namespace ZensaNex.CydeLio.App.Services
 
             var content = new StringContent(o.ToString(), Encoding.UTF8, contentType);
 
-            using var cliente1 = new HttpClient();
+            using var cliente = new HttpClient();
 
-            using var response = await cliente1.PostAsync(url, content);
+            using var response = await cliente.PostAsync(url, content);
             if (response.IsSuccessStatusCode)
             {
                 var resultado = await response.Content.ReadAsStringAsync();
@@ -140,9 +140,9 @@ namespace ZensaNex.CydeLio.App.Services
 
             var content = new StringContent(o.ToString(), Encoding.UTF8, contentType);
 
-            using var cliente1 = new HttpClient();
+            using var cliente = new HttpClient();
 
-            using var response = await cliente1.PostAsync(url, content);
+            using var response = await cliente.PostAsync(url, content);
             if (response.IsSuccessStatusCode)
             {
                 var resultado = await response.Content.ReadAsStringAsync();

@@ -149,7 +149,6 @@ namespace ZensaNex.CydeLio.App.Views
 
             if (Api.Status)
             {
-                var result = await Api.Result.Content.ReadAsStringAsync();
                 var Formatter = new FormatterService();
                 var UserInfo = await Formatter.ResultToUserInfo(Api.Result);
 

@@ -181,7 +181,7 @@ namespace ZensaNex.CydeLio.App.Views
                         if (item.tipoProveedor == "proveedor")
                         {
                             labelResena.IsVisible = true;
-                            labelDescuentos2.IsVisible = true;
+                            labelBeneficios.IsVisible = true;
                             labelDescuentos.IsVisible = true;
                             labelWebPage.IsVisible = true;
                         }
@@ -190,7 +190,7 @@ namespace ZensaNex.CydeLio.App.Views
                             if (item.categoria == "Salud y Belleza")
                             {
                                 labelResena.IsVisible = true;
-                                labelDescuentos2.IsVisible = true;
+                                labelBeneficios.IsVisible = true;
                                 labelDescuentos.IsVisible = true;
                                 labelWebPage.IsVisible = true;
                             }
@@ -198,7 +198,7 @@ namespace ZensaNex.CydeLio.App.Views
                             {
                                 labelResena.Text = item.categoria + "-" + item.subCategoria;
                                 labelResena.IsVisible = true;
-                                labelDescuentos2.IsVisible = false;
+                                labelBeneficios.IsVisible = false;
                                 labelDescuentos.IsVisible = false;
                                 labelWebPage.IsVisible = false;
 

@@ -133,7 +133,7 @@ namespace ZensaNex.CydeLio.App.Views
                         // These labels start hidden in the XAML and are shown only when a record
                         // matches, so an unmatched pin leaves them hidden.
                         labelResena.IsVisible = true;
-                        labelDescuentos2.IsVisible = true;
+                        labelBeneficios.IsVisible = true;
                         labelDescuentos.IsVisible = true;
                         labelWebPage.IsVisible = true;
                     }

@@ -158,7 +158,7 @@ namespace ZensaNex.CydeLio.App.Views
             }
         }
 
-        void forgotPasswordButton1_Clicked(object sender, EventArgs e)
+        void forgotPasswordButton_Clicked(object sender, EventArgs e)
         {
             Navigation.PushModalAsync(new ForgotPassword());
         }

@@ -119,7 +119,7 @@ namespace ZensaNex.CydeLio.App.Views {
             } else {
                 // Cleared before any await so the indicator hides while the alert is shown.
                 IsBusy = false;
-                var response2 = await Api.Result.Content.ReadAsStringAsync();
+                var response = await Api.Result.Content.ReadAsStringAsync();
                 await DisplayAlert("Atención", Api.Errors.FirstOrDefault().Value, "Aceptar");
             }
         }

@@ -101,8 +101,8 @@ namespace ZensaNex.CydeLio.App.Views
 
             activityIndicator.IsRunning = true;
             activityIndicator.IsEnabled = true;
-            // The indicator binds to this page's IsBusy, which LoadDetailUbicatios sets. The XAML IsRunning
-            // binding has no BindingContext until this line.
+            // The indicator binds to this page's IsBusy, which LoadDetailUbicatios sets. The XAML
+            // IsRunning binding has no BindingContext until this line.
             activityIndicator.BindingContext = this;
             activityIndicator.SetBinding(IsVisibleProperty, "IsBusy");
 
